@@ -1,0 +1,126 @@
+// Stand-ins for Unity's assets: textures (blank, with a size), fonts, shaders, materials, meshes
+// and audio clips. Nothing is drawn or played; sizes, lengths and properties are kept.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Texture : Object
+	{
+		public virtual int width { get; set; }
+		public virtual int height { get; set; }
+		public int anisoLevel { get; set; }
+	}
+
+	public class Texture2D : Texture
+	{
+		public Texture2D(int width, int height) { this.width = width; this.height = height; name = ""; }
+	}
+
+	public class Font : Object
+	{
+		public Material material { get; set; }
+	}
+
+	public class Shader : Object
+	{
+		public static Shader Find(string name) { return new Shader { name = name }; }
+	}
+
+	public class Material : Object
+	{
+		readonly Dictionary<string, object> properties = new Dictionary<string, object>();
+		public readonly List<string> Keywords = new List<string>();
+
+		public Shader shader { get; set; }
+		public Color color { get; set; } = Color.white;
+		public Texture mainTexture { get; set; }
+		public int renderQueue { get; set; }
+
+		public Material(Shader shader) { this.shader = shader; name = shader != null ? shader.name : ""; }
+		public Material(Material source) { CopyPropertiesFromMaterial(source); name = source.name; }
+
+		public void CopyPropertiesFromMaterial(Material source)
+		{
+			shader = source.shader;
+			color = source.color;
+			mainTexture = source.mainTexture;
+			properties.Clear();
+			foreach (KeyValuePair<string, object> p in source.properties) properties[p.Key] = p.Value;
+			Keywords.Clear();
+			Keywords.AddRange(source.Keywords);
+		}
+
+		public void EnableKeyword(string keyword) { if (!Keywords.Contains(keyword)) Keywords.Add(keyword); }
+		public void DisableKeyword(string keyword) { Keywords.Remove(keyword); }
+		public void SetMatrix(string property, Matrix4x4 m) { properties[property] = m; }
+		public void SetTexture(string property, Texture t) { properties[property] = t; }
+		public void SetColor(string property, Color c) { properties[property] = c; }
+		public void SetFloat(string property, float f) { properties[property] = f; }
+		public Matrix4x4 GetMatrix(string property) { object v; return properties.TryGetValue(property, out v) ? (Matrix4x4)v : Matrix4x4.identity; }
+		public Texture GetTexture(string property) { object v; return properties.TryGetValue(property, out v) ? v as Texture : null; }
+	}
+
+	public class Mesh : Object
+	{
+		public Vector3[] vertices { get; set; } = new Vector3[0];
+		public Vector2[] uv { get; set; } = new Vector2[0];
+		public Color[] colors { get; set; } = new Color[0];
+		public Vector3[] normals { get; set; } = new Vector3[0];
+		public int[] triangles { get; set; } = new int[0];
+		public Bounds bounds { get; set; }
+		public int vertexCount { get { return vertices.Length; } }
+
+		public Mesh() { name = ""; }
+
+		public void Clear()
+		{
+			triangles = new int[0];
+			vertices = new Vector3[0];
+			uv = new Vector2[0];
+			colors = new Color[0];
+			normals = new Vector3[0];
+		}
+
+		public void RecalculateBounds()
+		{
+			if (vertices.Length == 0) { bounds = new Bounds(); return; }
+			Bounds b = new Bounds(vertices[0], Vector3.zero);
+			foreach (Vector3 v in vertices) b.Encapsulate(v);
+			bounds = b;
+		}
+
+		public void RecalculateNormals() { }
+		public void MarkDynamic() { }
+	}
+
+	public class MeshFilter : Component
+	{
+		public Mesh sharedMesh { get; set; }
+		public Mesh mesh { get { if (sharedMesh == null) sharedMesh = new Mesh(); return sharedMesh; } set { sharedMesh = value; } }
+	}
+
+	public class Renderer : Component
+	{
+		public bool enabled { get; set; } = true;
+		public Material sharedMaterial { get; set; }
+		public Material material { get { return sharedMaterial; } set { sharedMaterial = value; } }
+		public Material[] sharedMaterials { get { return new[] { sharedMaterial }; } set { sharedMaterial = value.Length > 0 ? value[0] : null; } }
+		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
+		public int sortingOrder { get; set; }
+	}
+
+	public class MeshRenderer : Renderer { }
+
+	public sealed class AudioClip : Object
+	{
+		public float length { get; private set; }
+		public int samples { get; private set; }
+		public int frequency { get; private set; }
+		public int channels { get; private set; }
+
+		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool _3D, bool stream)
+		{
+			return new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency, length = (float)lengthSamples / frequency };
+		}
+	}
+}

@@ -1,0 +1,283 @@
+// Stand-in for Unity's Matrix4x4: a 4x4 float matrix acting on column vectors, with Unity's TRS and OpenGL-style projections.
+using System;
+using System.Globalization;
+
+namespace UnityEngine
+{
+	public struct Matrix4x4
+	{
+		public float m00;
+		public float m10;
+		public float m20;
+		public float m30;
+		public float m01;
+		public float m11;
+		public float m21;
+		public float m31;
+		public float m02;
+		public float m12;
+		public float m22;
+		public float m32;
+		public float m03;
+		public float m13;
+		public float m23;
+		public float m33;
+
+		public float this[int row, int column]
+		{
+			get { return this[row + column * 4]; }
+			set { this[row + column * 4] = value; }
+		}
+
+		// Column-major: index = row + column * 4.
+		public float this[int index]
+		{
+			get
+			{
+				switch (index)
+				{
+					case 0: return m00;
+					case 1: return m10;
+					case 2: return m20;
+					case 3: return m30;
+					case 4: return m01;
+					case 5: return m11;
+					case 6: return m21;
+					case 7: return m31;
+					case 8: return m02;
+					case 9: return m12;
+					case 10: return m22;
+					case 11: return m32;
+					case 12: return m03;
+					case 13: return m13;
+					case 14: return m23;
+					case 15: return m33;
+					default: throw new IndexOutOfRangeException("Invalid matrix index!");
+				}
+			}
+			set
+			{
+				switch (index)
+				{
+					case 0: m00 = value; break;
+					case 1: m10 = value; break;
+					case 2: m20 = value; break;
+					case 3: m30 = value; break;
+					case 4: m01 = value; break;
+					case 5: m11 = value; break;
+					case 6: m21 = value; break;
+					case 7: m31 = value; break;
+					case 8: m02 = value; break;
+					case 9: m12 = value; break;
+					case 10: m22 = value; break;
+					case 11: m32 = value; break;
+					case 12: m03 = value; break;
+					case 13: m13 = value; break;
+					case 14: m23 = value; break;
+					case 15: m33 = value; break;
+					default: throw new IndexOutOfRangeException("Invalid matrix index!");
+				}
+			}
+		}
+
+		public static Matrix4x4 zero { get { return new Matrix4x4(); } }
+
+		public static Matrix4x4 identity
+		{
+			get
+			{
+				Matrix4x4 m = new Matrix4x4();
+				m.m00 = 1f;
+				m.m11 = 1f;
+				m.m22 = 1f;
+				m.m33 = 1f;
+				return m;
+			}
+		}
+
+		public Vector4 GetColumn(int i)
+		{
+			return new Vector4(this[0, i], this[1, i], this[2, i], this[3, i]);
+		}
+
+		public Vector4 GetRow(int i)
+		{
+			return new Vector4(this[i, 0], this[i, 1], this[i, 2], this[i, 3]);
+		}
+
+		public void SetColumn(int i, Vector4 v)
+		{
+			this[0, i] = v.x;
+			this[1, i] = v.y;
+			this[2, i] = v.z;
+			this[3, i] = v.w;
+		}
+
+		public void SetRow(int i, Vector4 v)
+		{
+			this[i, 0] = v.x;
+			this[i, 1] = v.y;
+			this[i, 2] = v.z;
+			this[i, 3] = v.w;
+		}
+
+		public Matrix4x4 transpose
+		{
+			get
+			{
+				Matrix4x4 t = new Matrix4x4();
+				for (int r = 0; r < 4; r++)
+					for (int c = 0; c < 4; c++)
+						t[r, c] = this[c, r];
+				return t;
+			}
+		}
+
+		// Zero when the matrix cannot be inverted.
+		public Matrix4x4 inverse
+		{
+			get
+			{
+				System.Numerics.Matrix4x4 n = new System.Numerics.Matrix4x4(
+					m00, m01, m02, m03,
+					m10, m11, m12, m13,
+					m20, m21, m22, m23,
+					m30, m31, m32, m33);
+				System.Numerics.Matrix4x4 inv;
+				if (!System.Numerics.Matrix4x4.Invert(n, out inv))
+					return zero;
+				Matrix4x4 m = new Matrix4x4();
+				m.m00 = inv.M11; m.m01 = inv.M12; m.m02 = inv.M13; m.m03 = inv.M14;
+				m.m10 = inv.M21; m.m11 = inv.M22; m.m12 = inv.M23; m.m13 = inv.M24;
+				m.m20 = inv.M31; m.m21 = inv.M32; m.m22 = inv.M33; m.m23 = inv.M34;
+				m.m30 = inv.M41; m.m31 = inv.M42; m.m32 = inv.M43; m.m33 = inv.M44;
+				return m;
+			}
+		}
+
+		public Vector3 MultiplyPoint(Vector3 v)
+		{
+			float px = m00 * v.x + m01 * v.y + m02 * v.z + m03;
+			float py = m10 * v.x + m11 * v.y + m12 * v.z + m13;
+			float pz = m20 * v.x + m21 * v.y + m22 * v.z + m23;
+			float pw = m30 * v.x + m31 * v.y + m32 * v.z + m33;
+			return new Vector3(px / pw, py / pw, pz / pw);
+		}
+
+		public Vector3 MultiplyPoint3x4(Vector3 v)
+		{
+			return new Vector3(
+				m00 * v.x + m01 * v.y + m02 * v.z + m03,
+				m10 * v.x + m11 * v.y + m12 * v.z + m13,
+				m20 * v.x + m21 * v.y + m22 * v.z + m23);
+		}
+
+		public Vector3 MultiplyVector(Vector3 v)
+		{
+			return new Vector3(
+				m00 * v.x + m01 * v.y + m02 * v.z,
+				m10 * v.x + m11 * v.y + m12 * v.z,
+				m20 * v.x + m21 * v.y + m22 * v.z);
+		}
+
+		public static Matrix4x4 operator *(Matrix4x4 lhs, Matrix4x4 rhs)
+		{
+			Matrix4x4 m = new Matrix4x4();
+			for (int r = 0; r < 4; r++)
+				for (int c = 0; c < 4; c++)
+					m[r, c] = lhs[r, 0] * rhs[0, c] + lhs[r, 1] * rhs[1, c] + lhs[r, 2] * rhs[2, c] + lhs[r, 3] * rhs[3, c];
+			return m;
+		}
+
+		public static Vector4 operator *(Matrix4x4 lhs, Vector4 v)
+		{
+			return new Vector4(
+				lhs.m00 * v.x + lhs.m01 * v.y + lhs.m02 * v.z + lhs.m03 * v.w,
+				lhs.m10 * v.x + lhs.m11 * v.y + lhs.m12 * v.z + lhs.m13 * v.w,
+				lhs.m20 * v.x + lhs.m21 * v.y + lhs.m22 * v.z + lhs.m23 * v.w,
+				lhs.m30 * v.x + lhs.m31 * v.y + lhs.m32 * v.z + lhs.m33 * v.w);
+		}
+
+		// Scales, then rotates, then moves.
+		public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
+		{
+			Vector3 rx = q * Vector3.right * s.x;
+			Vector3 uy = q * Vector3.up * s.y;
+			Vector3 fz = q * Vector3.forward * s.z;
+			Matrix4x4 m = new Matrix4x4();
+			m.SetColumn(0, new Vector4(rx.x, rx.y, rx.z, 0f));
+			m.SetColumn(1, new Vector4(uy.x, uy.y, uy.z, 0f));
+			m.SetColumn(2, new Vector4(fz.x, fz.y, fz.z, 0f));
+			m.SetColumn(3, new Vector4(pos.x, pos.y, pos.z, 1f));
+			return m;
+		}
+
+		public static Matrix4x4 Scale(Vector3 v)
+		{
+			Matrix4x4 m = new Matrix4x4();
+			m.m00 = v.x;
+			m.m11 = v.y;
+			m.m22 = v.z;
+			m.m33 = 1f;
+			return m;
+		}
+
+		// Maps the box left..right, bottom..top, -zNear..-zFar to -1..1 on each axis.
+		public static Matrix4x4 Ortho(float left, float right, float bottom, float top, float zNear, float zFar)
+		{
+			Matrix4x4 m = identity;
+			m.m00 = 2f / (right - left);
+			m.m11 = 2f / (top - bottom);
+			m.m22 = -2f / (zFar - zNear);
+			m.m03 = -(right + left) / (right - left);
+			m.m13 = -(top + bottom) / (top - bottom);
+			m.m23 = -(zFar + zNear) / (zFar - zNear);
+			return m;
+		}
+
+		// fov is the vertical field of view in degrees; the camera looks down -z.
+		public static Matrix4x4 Perspective(float fov, float aspect, float zNear, float zFar)
+		{
+			float cot = 1f / Mathf.Tan(fov * Mathf.Deg2Rad * 0.5f);
+			Matrix4x4 m = new Matrix4x4();
+			m.m00 = cot / aspect;
+			m.m11 = cot;
+			m.m22 = (zFar + zNear) / (zNear - zFar);
+			m.m23 = 2f * zFar * zNear / (zNear - zFar);
+			m.m32 = -1f;
+			return m;
+		}
+
+		public static bool operator ==(Matrix4x4 lhs, Matrix4x4 rhs)
+		{
+			return lhs.GetColumn(0) == rhs.GetColumn(0) && lhs.GetColumn(1) == rhs.GetColumn(1) && lhs.GetColumn(2) == rhs.GetColumn(2) && lhs.GetColumn(3) == rhs.GetColumn(3);
+		}
+
+		public static bool operator !=(Matrix4x4 lhs, Matrix4x4 rhs)
+		{
+			return !(lhs == rhs);
+		}
+
+		public override bool Equals(object other)
+		{
+			if (!(other is Matrix4x4))
+				return false;
+			Matrix4x4 m = (Matrix4x4)other;
+			for (int i = 0; i < 16; i++)
+				if (!this[i].Equals(m[i]))
+					return false;
+			return true;
+		}
+
+		public override int GetHashCode()
+		{
+			return GetColumn(0).GetHashCode() ^ GetColumn(1).GetHashCode() << 2 ^ GetColumn(2).GetHashCode() >> 2 ^ GetColumn(3).GetHashCode() >> 1;
+		}
+
+		public override string ToString()
+		{
+			return string.Format(CultureInfo.InvariantCulture, "{0:F5}\t{1:F5}\t{2:F5}\t{3:F5}\n{4:F5}\t{5:F5}\t{6:F5}\t{7:F5}\n{8:F5}\t{9:F5}\t{10:F5}\t{11:F5}\n{12:F5}\t{13:F5}\t{14:F5}\t{15:F5}\n",
+				m00, m01, m02, m03, m10, m11, m12, m13, m20, m21, m22, m23, m30, m31, m32, m33);
+		}
+	}
+}
