@@ -59,6 +59,23 @@ public class Host
 					Input.LiftTouch(0);
 					Frames(1);
 					return "finger lifted";
+				case "tap":
+					Vector3 centre = ScreenCentre(Find(rest).GetComponent<ZALREVIA_Container>());
+					Input.SetTouch(0, centre);
+					Frames(1);
+					Input.LiftTouch(0);
+					Frames(2);
+					return "tapped " + rest + " at " + (int)centre.x + " " + (int)centre.y;
+				case "type":
+					TouchScreenKeyboard.Current.text += rest;
+					Frames(1);
+					return "typed \"" + rest + "\"";
+				case "paste":
+					GUIUtility.systemCopyBuffer = rest;
+					Input.SetKey(KeyCode.LeftControl, true);
+					Run("key v");
+					Input.SetKey(KeyCode.LeftControl, false);
+					return "pasted \"" + rest + "\"";
 				case "key":
 					KeyCode key = Input.KeyFromName(rest);
 					Input.SetKey(key, true);
@@ -95,6 +112,13 @@ public class Host
 			foreach (Transform t in root.GetComponentsInChildren<Transform>(true))
 				if (t.name == name) return t.gameObject;
 		throw new ArgumentException("no object named " + name);
+	}
+
+	/// <summary>Where a touch GUI element's centre is on the screen.</summary>
+	public static Vector3 ScreenCentre(ZALREVIA_Container container)
+	{
+		Vector3 world = container.transform.TransformPoint(container.FinalRect.center);
+		return container.FinalCanvas.Camera.WorldToScreenPoint(world);
 	}
 
 	static List<GameObject> Roots()
@@ -139,7 +163,8 @@ public class Host
 		foreach (KeyValuePair<string, object> p in PlayerPrefs.Values) prefs.Add(p.Key + "=" + p.Value);
 		s.AppendLine("prefs: " + string.Join(", ", prefs));
 		s.AppendLine("urls opened: " + string.Join(", ", Application.OpenedURLs));
-		s.AppendLine("ads: " + string.Join(", ", AdmobAd.Instance().Log));
+		List<string> ads = AdmobAd.Instance().Log;
+		s.AppendLine("ads: " + ads.Count + " calls, the last: " + string.Join(", ", ads.GetRange(Math.Max(0, ads.Count - 6), Math.Min(6, ads.Count))));
 		if (ScoreFlash.Messages.Length > 0) s.AppendLine("score flash: " + string.Join(", ", ScoreFlash.Messages));
 		s.Append("drawn: " + GUI.Drawn.Count);
 		foreach (GUIDrawn d in GUI.Drawn) s.Append("\n  " + d);
@@ -151,6 +176,7 @@ public class Host
 		StringBuilder s = new StringBuilder(go.name + (go.activeInHierarchy ? " (active)" : " (inactive)") + " tag " + go.tag + " at " + go.transform.position + " rotation " + go.transform.eulerAngles);
 		foreach (Component c in go.GetComponents<Component>())
 		{
+			if (c is Transform) continue;
 			s.Append("\n  " + c.GetType().Name);
 			foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
 				s.Append("\n    " + f.Name + " = " + Value(f.GetValue(c)));

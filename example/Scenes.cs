@@ -8,6 +8,7 @@ public static partial class Scenes
 	{
 		Engine.RegisterScene("menu", Menu);
 		Engine.RegisterScene("game", Game);
+		Engine.RegisterScene("gui", Gui);
 	}
 
 	public static IEnumerable<GameObject> Objects() { return Engine.SceneObjects(); }

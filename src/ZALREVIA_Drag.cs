@@ -47,9 +47,10 @@ public class ZALREVIA_Drag : MonoBehaviour
 				press = null;
 			}
 
-			if (press == null && collider.Presses.Count > 0)
+			if (press == null && collider.Presses.Count > 0 && collider.Presses[0].Death == false)
 			{
-				// Only the first press drives the drag; any others on the collider are ignored.
+				// Only the first press drives the drag; any others on the collider are ignored. A
+				// press lifted this frame stays listed until it is killed, and is not taken up again.
 				press         = collider.Presses[0];
 				startDistance = press.HitDistance;
 				startPosition = Target.transform.position;

@@ -276,6 +276,13 @@ public class ZALREVIA_FontRenderer : ZALREVIA_Renderer
 					{
 						var packedSprite = token.Sprite;
 						
+						// Kerning goes only between tokens on the same line, never before the
+						// first.
+						if (lastTokenIndex > 0)
+						{
+							position.x += kerning;
+						}
+						
 						if (currentColour.a > 0.0f)
 						{
 							var pos = position;
@@ -320,13 +327,6 @@ public class ZALREVIA_FontRenderer : ZALREVIA_Renderer
 							indices.Add(vertexCount + 1);
 
 							vertexCount += 4;
-						}
-						
-						// Kerning goes only between tokens on the same line, never before the
-						// first.
-						if (lastTokenIndex > 0)
-						{
-							position.x += kerning;
 						}
 						
 						position.x += token.Width;

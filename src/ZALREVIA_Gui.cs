@@ -228,6 +228,9 @@ public class ZALREVIA_Gui : MonoBehaviour
 					}
 				}
 				
+				// Disabled at once, so it can't rebuild the maps from its own atlases before it goes.
+				clone.enabled = false;
+				
 				ZALREVIA_Helper.Destroy(clone);
 				
 				Sequence += 1;

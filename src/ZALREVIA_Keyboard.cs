@@ -94,6 +94,13 @@ public class ZALREVIA_Keyboard : ZALREVIA_OneMonoBehaviour
 				if (e.control == true && e.keyCode == KeyCode.V)
 				{
 					fontRenderer.SetText(FixText(ZALREVIA_Helper.ReadClipboard()));
+					
+					// The open device keyboard takes the pasted text too, or the next Update
+					// would put its old text back.
+					if (keyboard != null)
+					{
+						keyboard.text = fontRenderer.Text;
+					}
 				}
 			}
 		}
@@ -113,10 +120,6 @@ public class ZALREVIA_Keyboard : ZALREVIA_OneMonoBehaviour
 		{
 			Collider = GetComponent<ZALREVIA_Collider>();
 		}
-
-		// Closes at the start of every frame; it reopens below only while this collider is still
-		// the last clicked one.
-		Close();
 
 		if (keyboard != null)
 		{

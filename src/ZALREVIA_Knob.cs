@@ -34,8 +34,8 @@ public class ZALREVIA_Knob : MonoBehaviour
 
 		if (Target != null)
 		{
-			// Every active press turns the knob, not only presses on this collider.
-			foreach (ZALREVIA_Press press in ZALREVIA_Press.Presses)
+			// Only the presses that started on this collider turn the knob.
+			foreach (ZALREVIA_Press press in collider.Presses)
 			{
 				if (press.Camera != null)
 				{

@@ -57,7 +57,8 @@ public class ZALREVIA_TouchInput : MonoBehaviour
 						var end    = ZALREVIA_Helper.NewVector3(touch.position, zFar);
 						    end    = camera.ScreenToWorldPoint(end);
 						// Keying by finger id makes each finger reuse its press across frames.
-						// Find creates a press only when none matches.
+						// Find creates a press only when no live one matches, so a finger put
+						// down again the frame after it lifted starts a new press.
 						var name   = "Touch " + index;
 						var press  = Find(name);
 						
@@ -105,7 +106,7 @@ public class ZALREVIA_TouchInput : MonoBehaviour
 
 	private ZALREVIA_Press Find(string name)
 	{
-		var press = presses.Find(p => p.Name == name);
+		var press = presses.Find(p => p.Name == name && p.Death == false);
 
 		if (press == null)
 		{

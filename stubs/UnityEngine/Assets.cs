@@ -62,11 +62,18 @@ namespace UnityEngine
 
 	public class Mesh : Object
 	{
-		public Vector3[] vertices { get; set; } = new Vector3[0];
-		public Vector2[] uv { get; set; } = new Vector2[0];
-		public Color[] colors { get; set; } = new Color[0];
-		public Vector3[] normals { get; set; } = new Vector3[0];
-		public int[] triangles { get; set; } = new int[0];
+		Vector3[] verticesField = new Vector3[0];
+		Vector2[] uvField = new Vector2[0];
+		Color[] colorsField = new Color[0];
+		Vector3[] normalsField = new Vector3[0];
+		int[] trianglesField = new int[0];
+
+		// Copied on the way in, as Unity does, so a caller's reused buffer doesn't change the mesh later.
+		public Vector3[] vertices { get { return verticesField; } set { verticesField = (Vector3[])value.Clone(); } }
+		public Vector2[] uv { get { return uvField; } set { uvField = (Vector2[])value.Clone(); } }
+		public Color[] colors { get { return colorsField; } set { colorsField = (Color[])value.Clone(); } }
+		public Vector3[] normals { get { return normalsField; } set { normalsField = (Vector3[])value.Clone(); } }
+		public int[] triangles { get { return trianglesField; } set { trianglesField = (int[])value.Clone(); } }
 		public Bounds bounds { get; set; }
 		public int vertexCount { get { return vertices.Length; } }
 

@@ -13,7 +13,7 @@ namespace UnityEngine
 		public GameObject gameObject { get { return owner; } internal set { owner = value; } }
 		public Transform transform { get { return owner.transform; } }
 
-		public new string name { get { return owner.name; } set { owner.name = value; } }
+		public override string name { get { return owner.name; } set { owner.name = value; } }
 		public string tag { get { return owner.tag; } set { owner.tag = value; } }
 
 		public Rigidbody rigidbody { get { return owner.rigidbody; } }
@@ -36,6 +36,7 @@ namespace UnityEngine
 		public void SendMessage(string methodName) { owner.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { owner.SendMessage(methodName, value, options); }
+		public void SendMessage(string methodName, SendMessageOptions options) { owner.SendMessage(methodName, options); }
 	}
 
 	public class Behaviour : Component

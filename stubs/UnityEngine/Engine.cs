@@ -67,6 +67,7 @@ namespace UnityEngine
 			destroyQueue.Clear();
 			delayed.Clear();
 			LoadedScene = name;
+			fixedTime = 0;
 			building = true;
 			try { scenes[name](); }
 			finally { building = false; }

@@ -16,7 +16,7 @@ namespace UnityEngine
 		readonly int id = nextId++;
 		internal bool destroyed;
 
-		public string name { get; set; }
+		public virtual string name { get; set; }
 		public HideFlags hideFlags { get; set; }
 
 		public int GetInstanceID() { return id; }
@@ -89,7 +89,8 @@ namespace UnityEngine
 			GameObject source = original as GameObject ?? (original as Component)?.gameObject;
 			if (source == null)
 			{
-				Object copy = (Object)original.MemberwiseClone();
+				// A material's properties and keywords are its own in the copy.
+				Object copy = original is Material material ? new Material(material) : (Object)original.MemberwiseClone();
 				copy.name = original.name + "(Clone)";
 				return copy;
 			}

@@ -1,0 +1,6 @@
+public enum ZALREVIA_Axes
+{
+	Both,
+	Horizontal,
+	Vertical
+}

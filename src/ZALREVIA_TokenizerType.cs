@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum ZALREVIA_TokenizerType
+{
+	Sprite,
+	Space,
+	Line,
+	Colour
+}
