@@ -163,16 +163,16 @@ public class LevelManager : MonoBehaviour {
     {
 		Color bonuscolor = Color.green; 
 		ScoreFlash.Push("Level Completed",bonuscolor);
-		// The AudioSource is added on the first finish only; once it exists, this block is
-		// skipped.
+		// The AudioSource is added on the first finish only; the bonus sound plays on every
+		// finish.
 		if(gameObject.GetComponent<AudioSource>()==null){
 
 			AudioSource bonussound = gameObject.AddComponent<AudioSource>();
 			bonussound.clip = soundBonus;
-			bonussound.Play();
 			bonussound.loop = false;
 
 		}
+		audio.Play();
 		yield return new WaitForSeconds (3);
         if (UnityEngine.GameObject.FindWithTag("clone1") != null)
         {

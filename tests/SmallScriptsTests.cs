@@ -38,6 +38,7 @@ public class SmallScriptsTests
 	public void SmoothFollowSettlesBehindAndAboveTheTurnedTarget()
 	{
 		Host host = Boot.Scene("game");
+		host.Run("call levelmanager.LevelMenuCloseClicked");
 		Host.Find("truck").transform.rotation = Quaternion.Euler(0, 90, 0);
 		host.Seconds(6);
 		Transform camera = Boot.Find("Main Camera").transform;
@@ -84,7 +85,8 @@ public class SmallScriptsTests
 	{
 		Host host = Boot.Scene("game");
 		PlayerPrefs.SetInt("level", 3);
-		Boot.Find("pausemanager").GetComponent<pause>().Levelclicked();
+		host.Run("call levelmanager.LevelMenuCloseClicked");
+		host.Run("call pausemanager.Levelclicked");
 		Assert.False(Boot.Find("lock3").activeSelf);
 		Assert.True(Boot.Find("lock4").activeSelf);
 	}
@@ -96,7 +98,7 @@ public class SmallScriptsTests
 		host.Run("call pausemanager.pauseclicked");
 		Assert.Equal(0, Time.timeScale);
 		Assert.True(Boot.Find("pausewindow").activeSelf);
-		Assert.False(Boot.Find("direksiyonwindow").activeSelf);
+		Assert.False(Boot.Find("direksiyon").activeSelf);
 		host.Run("call pausemanager.Resumeclicked");
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(Boot.Find("pausewindow").activeSelf);
