@@ -119,17 +119,6 @@ public static partial class Scenes
 		achievementButton.achievementID = 2;
 
 		// The crane: three sounds and six levers.
-		GameObject crane = Make("crane");
-		crane.AddComponent<AudioSource>();
-		CraneSoundControl sounds = crane.AddComponent<CraneSoundControl>();
-		sounds.cranesolsag = Clip("crane turn", 1);
-		sounds.trollyilerigeri = Clip("trolley", 1);
-		sounds.ropeasagiyukari = Clip("rope", 1);
-		sounds.craneleft = Make("craneleft", crane).AddComponent<ButtonPressed>();
-		sounds.craneright = Make("craneright", crane).AddComponent<ButtonPressed>();
-		sounds.trollyforward = Make("trollyforward", crane).AddComponent<ButtonPressed>();
-		sounds.trollyback = Make("trollyback", crane).AddComponent<ButtonPressed>();
-		sounds.ropedown = Make("ropedown", crane).AddComponent<ButtonPressed>();
-		sounds.ropeup = Make("ropeup", crane).AddComponent<ButtonPressed>();
+		CraneLevers(Make("crane"));
 	}
 }

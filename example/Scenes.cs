@@ -9,6 +9,7 @@ public static partial class Scenes
 		Engine.RegisterScene("menu", Menu);
 		Engine.RegisterScene("game", Game);
 		Engine.RegisterScene("gui", Gui);
+		Engine.RegisterScene("crane", Crane);
 	}
 
 	public static IEnumerable<GameObject> Objects() { return Engine.SceneObjects(); }
@@ -39,6 +40,22 @@ public static partial class Scenes
 		T label = Make(name, parent).AddComponent<T>();
 		label.text = text;
 		return label;
+	}
+
+	/// <summary>The crane's lever sounds on parent: its three clips and its six levers.</summary>
+	static void CraneLevers(GameObject parent)
+	{
+		parent.AddComponent<AudioSource>();
+		CraneSoundControl sounds = parent.AddComponent<CraneSoundControl>();
+		sounds.cranesolsag = Clip("crane turn", 1);
+		sounds.trollyilerigeri = Clip("trolley", 1);
+		sounds.ropeasagiyukari = Clip("rope", 1);
+		sounds.craneleft = Make("craneleft", parent).AddComponent<ButtonPressed>();
+		sounds.craneright = Make("craneright", parent).AddComponent<ButtonPressed>();
+		sounds.trollyforward = Make("trollyforward", parent).AddComponent<ButtonPressed>();
+		sounds.trollyback = Make("trollyback", parent).AddComponent<ButtonPressed>();
+		sounds.ropedown = Make("ropedown", parent).AddComponent<ButtonPressed>();
+		sounds.ropeup = Make("ropeup", parent).AddComponent<ButtonPressed>();
 	}
 
 	static void Menu()

@@ -465,6 +465,14 @@ public class MyGUIScript : MonoBehaviour {
 		constr.constraintRule = ConstraintRule.TakeMin;
 		menuOptionsButton.Constraints = constr;
 		
+		variations = new Dictionary<string, MyUITexture>();
+		variations.Add( "normal", new UIAtlasTexture( controlsAtlas1, 563, 151, 550, 147 ) );
+		menuStatsButton = new UIGraphic(variations);
+		menuStatsButton.Align = new GraphicAlign( AlignPattern.BottomCenter );
+		constr = new GraphicConstraints();
+		constr.constraintRule = ConstraintRule.TakeMin;
+		menuStatsButton.Constraints = constr;
+		
 		variations = new Dictionary<string, MyUITexture>();	
 		variations.Add( "normal", new UIAtlasTexture( controlsAtlas1, 1283, 1016, 264, 254 ) );
 		variations.Add( "on", new UIAtlasTexture( controlsAtlas1, 1793, 1055, 195, 283 ) );
@@ -651,8 +659,8 @@ public class MyGUIScript : MonoBehaviour {
 					// when they spawn.
 					CrateActivate(cloneobje, true);
 				    // birkere_n1 limits this award to one. OnGUI can reach this line several times
-				    // while the button reads as pressed. Nothing in this class sets the flag back
-				    // to true.
+				    // while the button reads as pressed. FirstStep sets the flag back to true for
+				    // each level.
 				    if ( birkere_n1 ) {
 						UpdateScore(true);
 						birkere_n1 = false;
@@ -742,6 +750,7 @@ public class MyGUIScript : MonoBehaviour {
 	public void ResetAll() {
 		UpdateScore(true);
 		menuDisplayTime = 0;
+		summaryStartTime = 0;
 		// This clears the enlargement that UpdateScore just switched on.
 		scoreIsEnlarged = false;
 		UpdateScoreFontEnlargement();
@@ -979,7 +988,7 @@ public class MyGUIScript : MonoBehaviour {
 		levelOpenGraphic.BoundingRect = secondaryMenusBackground.PositionOnScreen;
 		
 		// Only entries 0..2 of medalGraphics are filled, so this bound must not exceed 3.
-		for( int i = 0; i < LevelScript.ACHIEVEMENT_GRADATIONS; i++ ){
+		for( int i = 0; i < CannonLevel.ACHIEVEMENT_GRADATIONS; i++ ){
 			medalGraphics[i].BoundingRect = secondaryMenusBackground.PositionOnScreen;
 		}
 		
@@ -1257,7 +1266,7 @@ public class MyGUIScript : MonoBehaviour {
 		// The offset is divided by the ratio of width scale to height scale. At 1024x768 the ratio
 		// is 1, giving -118.
 		howtoPlayButton.Align.OffsetY = -(118/screenScaleFactor);
-		menuOptionsButton.Align.OffsetY = -(118/screenScaleFactor);
+		menuStatsButton.Align.OffsetY = menuOptionsButton.Align.OffsetY = -(118/screenScaleFactor);
 		menuOptionsButton.Align.OffsetX = submenuOffsetX2;
 		exitButton.Align = new GraphicAlign( AlignPattern.MiddleCenter, 0, 300 );
 		moregamesButton.Align = new GraphicAlign( AlignPattern.MiddleCenter, 0, -300 );
@@ -1273,6 +1282,10 @@ public class MyGUIScript : MonoBehaviour {
 		
 		if( menuOptionsButton.DrawButton().Released ) {
 			OptionsCallback();
+		}
+		
+		if( menuStatsButton.DrawButton().Released ) {
+			StatsCallback();
 		}
 				
 		if( exitButton.DrawButton().Released ) {
@@ -1491,6 +1504,7 @@ public class MyGUIScript : MonoBehaviour {
 	public void FirstStep () {
 		carmode = false;
 		oyunbasladi = false;
+		birkere_n1 = birkerebonus = true;
 		// StartCoroutine runs FStep up to its first yield before returning. The teardown and the
 		// switch to the crane camera happen at once, but the truck, container and finish only
 		// appear a second later, and oyunbasladi is already true during that second.

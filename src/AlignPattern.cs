@@ -1,0 +1,9 @@
+public enum AlignPattern
+{
+	TopLeft,
+	TopCenter,
+	MiddleCenter,
+	BottomLeft,
+	BottomCenter,
+	BottomRight
+}

@@ -1,0 +1,5 @@
+public enum ConstraintRule
+{
+	// The smaller of the horizontal and vertical ratios.
+	TakeMin
+}

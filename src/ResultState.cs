@@ -1,0 +1,9 @@
+/// <summary>
+/// How a level ended.
+/// </summary>
+public enum ResultState
+{
+	KargoDustu,
+	SureBitti,
+	LevelBasarili
+}
