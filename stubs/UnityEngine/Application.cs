@@ -4,8 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { WindowsPlayer, OSXPlayer, IPhonePlayer, Android, WindowsEditor, OSXEditor }
-
 	public static class Application
 	{
 		public static readonly List<string> OpenedURLs = new List<string>();
@@ -14,8 +12,6 @@ namespace UnityEngine
 		public static string loadedLevelName { get { return Engine.LoadedScene; } }
 		public static bool isEditor { get { return false; } }
 		public static bool isPlaying { get { return true; } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static int targetFrameRate { get; set; }
 
 		public static void LoadLevel(string name) { Engine.RequestScene(name); }
 

@@ -8,7 +8,6 @@ namespace UnityEngine
 	{
 		public virtual int width { get; set; }
 		public virtual int height { get; set; }
-		public int anisoLevel { get; set; }
 	}
 
 	public class Texture2D : Texture
@@ -18,7 +17,6 @@ namespace UnityEngine
 
 	public class Font : Object
 	{
-		public Material material { get; set; }
 	}
 
 	public class Shader : Object
@@ -34,7 +32,6 @@ namespace UnityEngine
 		public Shader shader { get; set; }
 		public Color color { get; set; } = Color.white;
 		public Texture mainTexture { get; set; }
-		public int renderQueue { get; set; }
 
 		public Material(Shader shader) { this.shader = shader; name = shader != null ? shader.name : ""; }
 		public Material(Material source) { CopyPropertiesFromMaterial(source); name = source.name; }
@@ -51,13 +48,9 @@ namespace UnityEngine
 		}
 
 		public void EnableKeyword(string keyword) { if (!Keywords.Contains(keyword)) Keywords.Add(keyword); }
-		public void DisableKeyword(string keyword) { Keywords.Remove(keyword); }
 		public void SetMatrix(string property, Matrix4x4 m) { properties[property] = m; }
 		public void SetTexture(string property, Texture t) { properties[property] = t; }
-		public void SetColor(string property, Color c) { properties[property] = c; }
-		public void SetFloat(string property, float f) { properties[property] = f; }
 		public Matrix4x4 GetMatrix(string property) { object v; return properties.TryGetValue(property, out v) ? (Matrix4x4)v : Matrix4x4.identity; }
-		public Texture GetTexture(string property) { object v; return properties.TryGetValue(property, out v) ? v as Texture : null; }
 	}
 
 	public class Mesh : Object
@@ -95,25 +88,16 @@ namespace UnityEngine
 			foreach (Vector3 v in vertices) b.Encapsulate(v);
 			bounds = b;
 		}
-
-		public void RecalculateNormals() { }
-		public void MarkDynamic() { }
 	}
 
 	public class MeshFilter : Component
 	{
 		public Mesh sharedMesh { get; set; }
-		public Mesh mesh { get { if (sharedMesh == null) sharedMesh = new Mesh(); return sharedMesh; } set { sharedMesh = value; } }
 	}
 
 	public class Renderer : Component
 	{
-		public bool enabled { get; set; } = true;
 		public Material sharedMaterial { get; set; }
-		public Material material { get { return sharedMaterial; } set { sharedMaterial = value; } }
-		public Material[] sharedMaterials { get { return new[] { sharedMaterial }; } set { sharedMaterial = value.Length > 0 ? value[0] : null; } }
-		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
-		public int sortingOrder { get; set; }
 	}
 
 	public class MeshRenderer : Renderer { }

@@ -20,12 +20,6 @@ namespace UnityEngine
 			set { m_Center = value; }
 		}
 
-		public Vector3 size
-		{
-			get { return m_Extents * 2f; }
-			set { m_Extents = value * 0.5f; }
-		}
-
 		public Vector3 extents
 		{
 			get { return m_Extents; }
@@ -63,43 +57,6 @@ namespace UnityEngine
 			SetMinMax(Vector3.Min(min, point), Vector3.Max(max, point));
 		}
 
-		public void Encapsulate(Bounds bounds)
-		{
-			Encapsulate(bounds.center - bounds.extents);
-			Encapsulate(bounds.center + bounds.extents);
-		}
-
-		public void Expand(float amount)
-		{
-			amount *= 0.5f;
-			m_Extents += new Vector3(amount, amount, amount);
-		}
-
-		public void Expand(Vector3 amount)
-		{
-			m_Extents += amount * 0.5f;
-		}
-
-		public bool Intersects(Bounds bounds)
-		{
-			Vector3 lo = min;
-			Vector3 hi = max;
-			Vector3 blo = bounds.min;
-			Vector3 bhi = bounds.max;
-			return lo.x <= bhi.x && hi.x >= blo.x && lo.y <= bhi.y && hi.y >= blo.y && lo.z <= bhi.z && hi.z >= blo.z;
-		}
-
-		public Vector3 ClosestPoint(Vector3 point)
-		{
-			return Vector3.Min(Vector3.Max(point, min), max);
-		}
-
-		public bool IntersectRay(Ray ray)
-		{
-			float distance;
-			return IntersectRay(ray, out distance);
-		}
-
 		// Slab test; distance is where the ray enters the box (negative when it starts inside).
 		public bool IntersectRay(Ray ray, out float distance)
 		{
@@ -133,16 +90,6 @@ namespace UnityEngine
 			}
 			distance = tNear;
 			return true;
-		}
-
-		public static bool operator ==(Bounds lhs, Bounds rhs)
-		{
-			return lhs.center == rhs.center && lhs.extents == rhs.extents;
-		}
-
-		public static bool operator !=(Bounds lhs, Bounds rhs)
-		{
-			return !(lhs == rhs);
 		}
 
 		public override bool Equals(object other)

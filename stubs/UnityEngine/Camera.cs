@@ -1,10 +1,9 @@
 // Stand-in for Unity's Camera: real orthographic and perspective projection between world,
 // screen and viewport points (the camera looks along its transform's forward). Renders nothing.
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
+	public enum CameraClearFlags { Skybox = 1, Depth = 3 }
 
 	public class Camera : Behaviour
 	{
@@ -13,10 +12,7 @@ namespace UnityEngine
 		public float farClipPlane = 1000;
 		public float orthographicSize = 5;
 		public bool orthographic;
-		public float depth;
-		public int cullingMask = -1;
 		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
-		public Color backgroundColor = Color.black;
 		public Rect rect = new Rect(0, 0, 1, 1);
 
 		public bool isOrthoGraphic { get { return orthographic; } set { orthographic = value; } }
@@ -34,23 +30,11 @@ namespace UnityEngine
 			}
 		}
 
-		public static Camera[] allCameras
-		{
-			get
-			{
-				List<Camera> all = new List<Camera>();
-				foreach (Camera c in FindObjectsOfType<Camera>()) if (c.enabled) all.Add(c);
-				return all.ToArray();
-			}
-		}
-
 		public Rect pixelRect
 		{
 			get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height); }
 		}
 
-		public float pixelWidth { get { return pixelRect.width; } }
-		public float pixelHeight { get { return pixelRect.height; } }
 		public float aspect { get { return pixelRect.width / pixelRect.height; } }
 
 		// Half the view's height at depth z, in world units.
@@ -87,19 +71,6 @@ namespace UnityEngine
 		{
 			Rect r = pixelRect;
 			return ViewportToWorldPoint(new Vector3((screen.x - r.x) / r.width, (screen.y - r.y) / r.height, screen.z));
-		}
-
-		public Vector3 ScreenToViewportPoint(Vector3 screen)
-		{
-			Rect r = pixelRect;
-			return new Vector3((screen.x - r.x) / r.width, (screen.y - r.y) / r.height, screen.z);
-		}
-
-		public Ray ScreenPointToRay(Vector3 screen)
-		{
-			Vector3 near = ScreenToWorldPoint(new Vector3(screen.x, screen.y, nearClipPlane));
-			Vector3 far = ScreenToWorldPoint(new Vector3(screen.x, screen.y, farClipPlane));
-			return new Ray(near, far - near);
 		}
 	}
 }

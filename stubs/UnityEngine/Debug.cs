@@ -10,11 +10,8 @@ namespace UnityEngine
 		public static bool Quiet;
 
 		public static void Log(object message) { Write(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Write("Warning: " + message); }
 		public static void LogError(object message) { Write("Error: " + message); }
 		public static void LogException(Exception e) { Write("Exception: " + e); }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 
 		static void Write(string text)
 		{

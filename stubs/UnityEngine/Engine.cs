@@ -25,8 +25,6 @@ namespace UnityEngine
 		/// <summary>Registers the code that builds a scene, as a scene file would in Unity.</summary>
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
 
-		public static bool HasScene(string name) { return scenes.ContainsKey(name); }
-
 		/// <summary>A GameObject that stays out of the scene until it is instantiated.</summary>
 		public static GameObject CreatePrefab(string name)
 		{
@@ -271,7 +269,6 @@ namespace UnityEngine
 
 		public float progress { get; internal set; }
 		public bool isDone { get; internal set; }
-		public bool allowSceneActivation { get; set; } = true;
 
 		internal IEnumerator Run()
 		{

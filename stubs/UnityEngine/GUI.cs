@@ -4,11 +4,9 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum EventType { MouseDown = 0, MouseUp = 1, MouseMove = 2, MouseDrag = 3, KeyDown = 4, KeyUp = 5, ScrollWheel = 6, Repaint = 7, Layout = 8, Used = 12 }
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
-	public enum TextClipping { Overflow, Clip }
+	public enum EventType { MouseDown = 0, MouseUp = 1, KeyDown = 4, Repaint = 7, Layout = 8 }
+	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter }
+	public enum TextClipping { Overflow }
 
 	public class Event
 	{
@@ -17,45 +15,24 @@ namespace UnityEngine
 		public EventType type;
 		public Vector2 mousePosition;
 		public KeyCode keyCode;
-		public char character;
-		public int button;
 		public bool control, command, shift, alt;
 
-		public Event() { }
 		public Event(EventType type) { this.type = type; }
-
-		public void Use() { type = EventType.Used; }
 	}
 
 	public class GUIStyleState
 	{
 		public Color textColor = Color.black;
-		public Texture2D background;
 	}
 
 	public class GUIStyle
 	{
 		public GUIStyleState normal = new GUIStyleState();
-		public GUIStyleState hover = new GUIStyleState();
-		public GUIStyleState active = new GUIStyleState();
 		public Font font;
-		public int fontSize;
-		public FontStyle fontStyle;
 		public TextAnchor alignment;
-		public bool wordWrap;
 		public TextClipping clipping;
 
 		public GUIStyle() { }
-
-		public GUIStyle(GUIStyle other)
-		{
-			normal.textColor = other.normal.textColor;
-			font = other.font;
-			fontSize = other.fontSize;
-			fontStyle = other.fontStyle;
-			alignment = other.alignment;
-			wordWrap = other.wordWrap;
-		}
 	}
 
 	/// <summary>One thing drawn on the last Repaint: a texture (with its source region) or a label.</summary>
@@ -80,11 +57,8 @@ namespace UnityEngine
 		public static readonly List<GUIDrawn> Drawn = new List<GUIDrawn>();
 
 		public static Color color = Color.white;
-		public static Color backgroundColor = Color.white;
-		public static Color contentColor = Color.white;
 		public static Matrix4x4 matrix = Matrix4x4.identity;
 		public static int depth;
-		public static bool enabled = true;
 
 		internal static void BeginRepaint()
 		{
@@ -100,30 +74,14 @@ namespace UnityEngine
 		}
 
 		public static void DrawTexture(Rect position, Texture image) { Record(new GUIDrawn { texture = image, screenRect = position }); }
-		public static void DrawTexture(Rect position, Texture image, ScaleMode mode) { DrawTexture(position, image); }
-		public static void DrawTexture(Rect position, Texture image, ScaleMode mode, bool alphaBlend) { DrawTexture(position, image); }
 
 		public static void DrawTextureWithTexCoords(Rect position, Texture image, Rect texCoords)
 		{
 			Record(new GUIDrawn { texture = image, screenRect = position, texCoords = texCoords });
 		}
 
-		public static void DrawTextureWithTexCoords(Rect position, Texture image, Rect texCoords, bool alphaBlend)
-		{
-			DrawTextureWithTexCoords(position, image, texCoords);
-		}
-
 		public static void Label(Rect position, string text) { Record(new GUIDrawn { text = text, screenRect = position }); }
 		public static void Label(Rect position, string text, GUIStyle style) { Label(position, text); }
-		public static void Box(Rect position, string text) { Label(position, text); }
-
-		/// <summary>True when a mouse press comes up inside the rect.</summary>
-		public static bool Button(Rect position, string text)
-		{
-			Label(position, text);
-			Event e = Event.current;
-			return e != null && e.type == EventType.MouseUp && position.Contains(e.mousePosition);
-		}
 	}
 
 	public static class GUIUtility
@@ -134,12 +92,6 @@ namespace UnityEngine
 		{
 			Vector3 p = new Vector3(pivot.x, pivot.y, 0);
 			GUI.matrix = Matrix4x4.TRS(p, Quaternion.Euler(0, 0, angle), Vector3.one) * Matrix4x4.TRS(-p, Quaternion.identity, Vector3.one) * GUI.matrix;
-		}
-
-		public static void ScaleAroundPivot(Vector2 scale, Vector2 pivot)
-		{
-			Vector3 p = new Vector3(pivot.x, pivot.y, 0);
-			GUI.matrix = Matrix4x4.TRS(p, Quaternion.identity, new Vector3(scale.x, scale.y, 1)) * Matrix4x4.TRS(-p, Quaternion.identity, Vector3.one) * GUI.matrix;
 		}
 	}
 }

@@ -19,14 +19,7 @@ namespace UnityEngine
 		public string tag { get; set; }
 		public int layer { get; set; }
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name) : this(name, true) { }
-
-		public GameObject(string name, params Type[] components) : this(name, true)
-		{
-			foreach (Type type in components) AddComponent(type);
-		}
 
 		internal GameObject(string name, bool awake)
 		{
@@ -39,7 +32,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return transformField; } }
-		public GameObject gameObject { get { return this; } }
 
 		public bool activeSelf { get { return activeSelfField; } }
 
@@ -53,8 +45,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
-
 		public void SetActive(bool value)
 		{
 			if (activeSelfField == value) return;
@@ -62,8 +52,6 @@ namespace UnityEngine
 			activeSelfField = value;
 			if (value) Engine.Activate(this);
 		}
-
-		public bool CompareTag(string tag) { return this.tag == tag; }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
@@ -89,13 +77,6 @@ namespace UnityEngine
 		{
 			foreach (Component c in components)
 				if (type.IsInstanceOfType(c) && !c.destroyed) return c;
-			return null;
-		}
-
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in components)
-				if (c.GetType().Name == type && !c.destroyed) return c;
 			return null;
 		}
 
@@ -130,8 +111,6 @@ namespace UnityEngine
 			foreach (Transform child in t.children) Collect(child, includeInactive, found);
 		}
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
 		/// <summary>Calls the method on every enabled script of this object; a missing receiver is only logged.</summary>
@@ -152,16 +131,9 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
 		}
 
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-		{
-			foreach (Transform t in transformField.GetComponentsInChildren<Transform>())
-				t.gameObject.SendMessage(methodName, value, options);
-		}
-
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public GUIText guiText { get { return GetComponent<GUIText>(); } }
-		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }

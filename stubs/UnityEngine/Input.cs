@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 
 	public struct Touch
 	{
@@ -37,7 +37,7 @@ namespace UnityEngine
 		public static void Clear()
 		{
 			axes.Clear(); held.Clear(); heldBefore.Clear(); fingers.Clear(); touchList.Clear();
-			mouseHeld = mouseDown = mouseWasDown = false;
+			mouseHeld = mouseDown = false;
 		}
 
 		internal static void BeginFrame()
@@ -71,7 +71,6 @@ namespace UnityEngine
 			events.Add(new Event(EventType.Layout));
 			if (touchList.Count > 0) mouse = touchList[0].position;
 			bool wasDown = mouseDown;
-			mouseWasDown = mouseDown;
 			mouseDown = touchList.Exists(t => t.phase != TouchPhase.Ended) || mouseHeld;
 			if (mouseDown && !wasDown) events.Add(MouseEvent(EventType.MouseDown));
 			if (!mouseDown && wasDown) events.Add(MouseEvent(EventType.MouseUp));
@@ -89,7 +88,7 @@ namespace UnityEngine
 			events.Add(new Event(EventType.Repaint));
 		}
 
-		static bool mouseDown, mouseWasDown;
+		static bool mouseDown;
 
 		static Event MouseEvent(EventType type)
 		{
@@ -110,12 +109,7 @@ namespace UnityEngine
 		public static float GetAxisRaw(string name) { return GetAxis(name); }
 
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return held.Contains(key) && !heldBefore.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return !held.Contains(key) && heldBefore.Contains(key); }
 		public static bool GetKey(string name) { return GetKey(KeyFromName(name)); }
-		public static bool GetKeyDown(string name) { return GetKeyDown(KeyFromName(name)); }
-		public static bool GetKeyUp(string name) { return GetKeyUp(KeyFromName(name)); }
-		public static bool anyKey { get { return held.Count > 0 || mouseDown; } }
 
 		/// <summary>Unity's key names: "escape", "space", "a", "left ctrl", "f9".</summary>
 		public static KeyCode KeyFromName(string name)
@@ -131,14 +125,10 @@ namespace UnityEngine
 		}
 
 		public static bool GetMouseButton(int button) { return button == 0 && mouseDown; }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown && !mouseWasDown; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && !mouseDown && mouseWasDown; }
 		public static Vector3 mousePosition { get { return mouse; } }
 
 		public static int touchCount { get { return touchList.Count; } }
 		public static Touch GetTouch(int index) { return touchList[index]; }
-		public static Touch[] touches { get { return touchList.ToArray(); } }
-		public static bool multiTouchEnabled { get; set; } = true;
 	}
 
 	public enum KeyCode

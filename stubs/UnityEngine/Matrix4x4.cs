@@ -1,4 +1,4 @@
-// Stand-in for Unity's Matrix4x4: a 4x4 float matrix acting on column vectors, with Unity's TRS and OpenGL-style projections.
+// Stand-in for Unity's Matrix4x4: a 4x4 float matrix acting on column vectors, with Unity's TRS.
 using System;
 using System.Globalization;
 
@@ -100,37 +100,12 @@ namespace UnityEngine
 			return new Vector4(this[0, i], this[1, i], this[2, i], this[3, i]);
 		}
 
-		public Vector4 GetRow(int i)
-		{
-			return new Vector4(this[i, 0], this[i, 1], this[i, 2], this[i, 3]);
-		}
-
 		public void SetColumn(int i, Vector4 v)
 		{
 			this[0, i] = v.x;
 			this[1, i] = v.y;
 			this[2, i] = v.z;
 			this[3, i] = v.w;
-		}
-
-		public void SetRow(int i, Vector4 v)
-		{
-			this[i, 0] = v.x;
-			this[i, 1] = v.y;
-			this[i, 2] = v.z;
-			this[i, 3] = v.w;
-		}
-
-		public Matrix4x4 transpose
-		{
-			get
-			{
-				Matrix4x4 t = new Matrix4x4();
-				for (int r = 0; r < 4; r++)
-					for (int c = 0; c < 4; c++)
-						t[r, c] = this[c, r];
-				return t;
-			}
 		}
 
 		// Zero when the matrix cannot be inverted.
@@ -155,29 +130,12 @@ namespace UnityEngine
 			}
 		}
 
-		public Vector3 MultiplyPoint(Vector3 v)
-		{
-			float px = m00 * v.x + m01 * v.y + m02 * v.z + m03;
-			float py = m10 * v.x + m11 * v.y + m12 * v.z + m13;
-			float pz = m20 * v.x + m21 * v.y + m22 * v.z + m23;
-			float pw = m30 * v.x + m31 * v.y + m32 * v.z + m33;
-			return new Vector3(px / pw, py / pw, pz / pw);
-		}
-
 		public Vector3 MultiplyPoint3x4(Vector3 v)
 		{
 			return new Vector3(
 				m00 * v.x + m01 * v.y + m02 * v.z + m03,
 				m10 * v.x + m11 * v.y + m12 * v.z + m13,
 				m20 * v.x + m21 * v.y + m22 * v.z + m23);
-		}
-
-		public Vector3 MultiplyVector(Vector3 v)
-		{
-			return new Vector3(
-				m00 * v.x + m01 * v.y + m02 * v.z,
-				m10 * v.x + m11 * v.y + m12 * v.z,
-				m20 * v.x + m21 * v.y + m22 * v.z);
 		}
 
 		public static Matrix4x4 operator *(Matrix4x4 lhs, Matrix4x4 rhs)
@@ -187,15 +145,6 @@ namespace UnityEngine
 				for (int c = 0; c < 4; c++)
 					m[r, c] = lhs[r, 0] * rhs[0, c] + lhs[r, 1] * rhs[1, c] + lhs[r, 2] * rhs[2, c] + lhs[r, 3] * rhs[3, c];
 			return m;
-		}
-
-		public static Vector4 operator *(Matrix4x4 lhs, Vector4 v)
-		{
-			return new Vector4(
-				lhs.m00 * v.x + lhs.m01 * v.y + lhs.m02 * v.z + lhs.m03 * v.w,
-				lhs.m10 * v.x + lhs.m11 * v.y + lhs.m12 * v.z + lhs.m13 * v.w,
-				lhs.m20 * v.x + lhs.m21 * v.y + lhs.m22 * v.z + lhs.m23 * v.w,
-				lhs.m30 * v.x + lhs.m31 * v.y + lhs.m32 * v.z + lhs.m33 * v.w);
 		}
 
 		// Scales, then rotates, then moves.
@@ -210,52 +159,6 @@ namespace UnityEngine
 			m.SetColumn(2, new Vector4(fz.x, fz.y, fz.z, 0f));
 			m.SetColumn(3, new Vector4(pos.x, pos.y, pos.z, 1f));
 			return m;
-		}
-
-		public static Matrix4x4 Scale(Vector3 v)
-		{
-			Matrix4x4 m = new Matrix4x4();
-			m.m00 = v.x;
-			m.m11 = v.y;
-			m.m22 = v.z;
-			m.m33 = 1f;
-			return m;
-		}
-
-		// Maps the box left..right, bottom..top, -zNear..-zFar to -1..1 on each axis.
-		public static Matrix4x4 Ortho(float left, float right, float bottom, float top, float zNear, float zFar)
-		{
-			Matrix4x4 m = identity;
-			m.m00 = 2f / (right - left);
-			m.m11 = 2f / (top - bottom);
-			m.m22 = -2f / (zFar - zNear);
-			m.m03 = -(right + left) / (right - left);
-			m.m13 = -(top + bottom) / (top - bottom);
-			m.m23 = -(zFar + zNear) / (zFar - zNear);
-			return m;
-		}
-
-		// fov is the vertical field of view in degrees; the camera looks down -z.
-		public static Matrix4x4 Perspective(float fov, float aspect, float zNear, float zFar)
-		{
-			float cot = 1f / Mathf.Tan(fov * Mathf.Deg2Rad * 0.5f);
-			Matrix4x4 m = new Matrix4x4();
-			m.m00 = cot / aspect;
-			m.m11 = cot;
-			m.m22 = (zFar + zNear) / (zNear - zFar);
-			m.m23 = 2f * zFar * zNear / (zNear - zFar);
-			m.m32 = -1f;
-			return m;
-		}
-
-		public static bool operator ==(Matrix4x4 lhs, Matrix4x4 rhs)
-		{
-			return lhs.GetColumn(0) == rhs.GetColumn(0) && lhs.GetColumn(1) == rhs.GetColumn(1) && lhs.GetColumn(2) == rhs.GetColumn(2) && lhs.GetColumn(3) == rhs.GetColumn(3);
-		}
-
-		public static bool operator !=(Matrix4x4 lhs, Matrix4x4 rhs)
-		{
-			return !(lhs == rhs);
 		}
 
 		public override bool Equals(object other)

@@ -8,7 +8,7 @@ using System.Reflection;
 namespace UnityEngine
 {
 	[Flags]
-	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 4, NotEditable = 8, HideAndDontSave = 13 }
+	public enum HideFlags { HideInInspector = 2, DontSave = 4 }
 
 	public class Object
 	{
@@ -18,8 +18,6 @@ namespace UnityEngine
 
 		public virtual string name { get; set; }
 		public HideFlags hideFlags { get; set; }
-
-		public int GetInstanceID() { return id; }
 
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 		public override bool Equals(object other) { return ReferenceEquals(this, other) || (other == null && destroyed); }
@@ -46,12 +44,6 @@ namespace UnityEngine
 		}
 
 		public static void DestroyImmediate(Object o) { Engine.DestroyNow(o); }
-		public static void DestroyImmediate(Object o, bool allowDestroyingAssets) { Engine.DestroyNow(o); }
-		public static void DontDestroyOnLoad(Object o)
-		{
-			GameObject go = o as GameObject ?? (o as Component)?.gameObject;
-			if (go != null) go.transform.root.gameObject.keptOnLoad = true;
-		}
 
 		public static Object FindObjectOfType(Type type)
 		{
@@ -72,10 +64,7 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static T[] FindObjectsOfType<T>() where T : Object { return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o); }
-
-		public static Object Instantiate(Object original) { return Clone(original, null, null); }
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{

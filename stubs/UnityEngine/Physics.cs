@@ -7,23 +7,7 @@ namespace UnityEngine
 	{
 		public Vector3 velocity;
 		public Vector3 angularVelocity;
-		public float mass = 1;
-		public float drag;
-		public float angularDrag = 0.05f;
-		public bool useGravity = true;
 		public bool isKinematic;
-		public Vector3 centerOfMass;
-
-		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
-
-		public void AddForce(Vector3 force) { velocity += force / mass * Time.fixedDeltaTime; }
-		public void AddRelativeForce(Vector3 force) { AddForce(transform.TransformDirection(force)); }
-		public void MovePosition(Vector3 p) { transform.position = p; }
-		public void MoveRotation(Quaternion r) { transform.rotation = r; }
-		public bool IsSleeping() { return velocity == Vector3.zero && angularVelocity == Vector3.zero; }
-		public void Sleep() { velocity = angularVelocity = Vector3.zero; }
-		public void WakeUp() { }
 
 		internal void Step(float dt)
 		{
@@ -37,17 +21,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
-
-		public Rigidbody attachedRigidbody
-		{
-			get
-			{
-				for (Transform t = transform; t != null; t = t.parent)
-					if (t.rigidbody != null) return t.rigidbody;
-				return null;
-			}
-		}
 
 		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 
@@ -90,12 +63,8 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Vector3 point { get; set; }
-		public Vector3 normal { get; set; }
 		public float distance { get; set; }
-		public Vector2 textureCoord { get; set; }
 		public Collider collider { get; set; }
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 	}
 
 	public static class Physics
@@ -116,9 +85,5 @@ namespace UnityEngine
 			}
 			return any;
 		}
-
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance) { return Raycast(origin, direction, out hit, distance, -1); }
-		public static bool Raycast(Ray ray, out RaycastHit hit, float distance) { return Raycast(ray.origin, ray.direction, out hit, distance, -1); }
-		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray.origin, ray.direction, out hit, float.PositiveInfinity, -1); }
 	}
 }

@@ -10,15 +10,7 @@ namespace UnityEngine
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { object v; return Values.TryGetValue(key, out v) && v is int i ? i : defaultValue; }
 		public static void SetInt(string key, int value) { Values[key] = value; }
-		public static float GetFloat(string key) { return GetFloat(key, 0); }
-		public static float GetFloat(string key, float defaultValue) { object v; return Values.TryGetValue(key, out v) && v is float f ? f : defaultValue; }
-		public static void SetFloat(string key, float value) { Values[key] = value; }
-		public static string GetString(string key) { return GetString(key, ""); }
-		public static string GetString(string key, string defaultValue) { object v; return Values.TryGetValue(key, out v) && v is string s ? s : defaultValue; }
-		public static void SetString(string key, string value) { Values[key] = value; }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static void DeleteKey(string key) { Values.Remove(key); }
 		public static void DeleteAll() { Values.Clear(); }
-		public static void Save() { }
 	}
 }

@@ -166,58 +166,6 @@ namespace UnityEngine
 			return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
 		}
 
-		// Angle in degrees between two rotations.
-		public static float Angle(Quaternion a, Quaternion b)
-		{
-			float dot = Dot(a, b);
-			return Mathf.Acos(Mathf.Min(Mathf.Abs(dot), 1f)) * 2f * Mathf.Rad2Deg;
-		}
-
-		public static Quaternion Lerp(Quaternion from, Quaternion to, float t)
-		{
-			t = Mathf.Clamp01(t);
-			if (Dot(from, to) < 0f)
-				to = new Quaternion(-to.x, -to.y, -to.z, -to.w);
-			return Normalized(new Quaternion(from.x + (to.x - from.x) * t, from.y + (to.y - from.y) * t, from.z + (to.z - from.z) * t, from.w + (to.w - from.w) * t));
-		}
-
-		public static Quaternion Slerp(Quaternion from, Quaternion to, float t)
-		{
-			return SlerpUnclamped(from, to, Mathf.Clamp01(t));
-		}
-
-		static Quaternion SlerpUnclamped(Quaternion from, Quaternion to, float t)
-		{
-			float dot = Dot(from, to);
-			if (dot < 0f)
-			{
-				to = new Quaternion(-to.x, -to.y, -to.z, -to.w);
-				dot = -dot;
-			}
-			float a, b;
-			if (dot > 0.9995f)
-			{
-				a = 1f - t;
-				b = t;
-			}
-			else
-			{
-				float theta = Mathf.Acos(dot);
-				float sin = Mathf.Sin(theta);
-				a = Mathf.Sin((1f - t) * theta) / sin;
-				b = Mathf.Sin(t * theta) / sin;
-			}
-			return Normalized(new Quaternion(from.x * a + to.x * b, from.y * a + to.y * b, from.z * a + to.z * b, from.w * a + to.w * b));
-		}
-
-		public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
-		{
-			float angle = Angle(from, to);
-			if (angle == 0f)
-				return to;
-			return SlerpUnclamped(from, to, Mathf.Min(1f, maxDegreesDelta / angle));
-		}
-
 		public static Quaternion operator *(Quaternion lhs, Quaternion rhs)
 		{
 			return new Quaternion(
@@ -236,17 +184,6 @@ namespace UnityEngine
 				(1f - 2f * (yy + zz)) * v.x + 2f * (xy - wz) * v.y + 2f * (xz + wy) * v.z,
 				2f * (xy + wz) * v.x + (1f - 2f * (xx + zz)) * v.y + 2f * (yz - wx) * v.z,
 				2f * (xz - wy) * v.x + 2f * (yz + wx) * v.y + (1f - 2f * (xx + yy)) * v.z);
-		}
-
-		// Same rotation when the dot product is nearly 1, like Unity.
-		public static bool operator ==(Quaternion lhs, Quaternion rhs)
-		{
-			return Dot(lhs, rhs) > 0.999999f;
-		}
-
-		public static bool operator !=(Quaternion lhs, Quaternion rhs)
-		{
-			return !(lhs == rhs);
 		}
 
 		public override bool Equals(object other)

@@ -18,11 +18,6 @@ namespace UnityEngine
 			m_Height = height;
 		}
 
-		public static Rect MinMaxRect(float left, float top, float right, float bottom)
-		{
-			return new Rect(left, top, right - left, bottom - top);
-		}
-
 		public float x { get { return m_XMin; } set { m_XMin = value; } }
 		public float y { get { return m_YMin; } set { m_YMin = value; } }
 		public float width { get { return m_Width; } set { m_Width = value; } }
@@ -59,30 +54,6 @@ namespace UnityEngine
 			set { m_XMin = value.x - m_Width / 2f; m_YMin = value.y - m_Height / 2f; }
 		}
 
-		public Vector2 position
-		{
-			get { return new Vector2(m_XMin, m_YMin); }
-			set { m_XMin = value.x; m_YMin = value.y; }
-		}
-
-		public Vector2 size
-		{
-			get { return new Vector2(m_Width, m_Height); }
-			set { m_Width = value.x; m_Height = value.y; }
-		}
-
-		public Vector2 min
-		{
-			get { return new Vector2(xMin, yMin); }
-			set { xMin = value.x; yMin = value.y; }
-		}
-
-		public Vector2 max
-		{
-			get { return new Vector2(xMax, yMax); }
-			set { xMax = value.x; yMax = value.y; }
-		}
-
 		public bool Contains(Vector2 point)
 		{
 			return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
@@ -91,11 +62,6 @@ namespace UnityEngine
 		public bool Contains(Vector3 point)
 		{
 			return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-		}
-
-		public bool Overlaps(Rect other)
-		{
-			return other.xMax > xMin && other.xMin < xMax && other.yMax > yMin && other.yMin < yMax;
 		}
 
 		public static bool operator ==(Rect lhs, Rect rhs)

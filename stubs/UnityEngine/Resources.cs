@@ -9,6 +9,5 @@ namespace UnityEngine
 
 		public static Object Load(string path) { Object o; return Assets.TryGetValue(path, out o) ? o : null; }
 		public static Object Load(string path, System.Type type) { Object o = Load(path); return type.IsInstanceOfType(o) ? o : null; }
-		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 	}
 }

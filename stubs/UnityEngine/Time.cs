@@ -9,7 +9,6 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
-		public static float timeSinceLevelLoad { get { return time; } }
 		public static int frameCount { get; private set; }
 
 		internal static void Advance(float dt)

@@ -39,35 +39,8 @@ namespace UnityEngine
 			if (value != null) value.children.Add(this);
 		}
 
-		public void SetParent(Transform value) { parent = value; }
-
 		public Transform root { get { Transform t = this; while (t.parentField != null) t = t.parentField; return t; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
-
-		public Transform Find(string name)
-		{
-			Transform t = this;
-			foreach (string part in name.Split('/'))
-			{
-				t = t.children.Find(c => c.name == part);
-				if (t == null) return null;
-			}
-			return t;
-		}
-
-		public bool IsChildOf(Transform other)
-		{
-			for (Transform t = this; t != null; t = t.parentField)
-				if (t == other) return true;
-			return false;
-		}
-
-		public void DetachChildren()
-		{
-			foreach (Transform child in children.ToArray()) child.parent = null;
-		}
 
 		public Matrix4x4 localToWorldMatrix
 		{
@@ -105,24 +78,15 @@ namespace UnityEngine
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Vector3 TransformPoint(Vector3 p) { return localToWorldMatrix.MultiplyPoint3x4(p); }
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 TransformVector(Vector3 v) { return localToWorldMatrix.MultiplyVector(v); }
 		public Vector3 InverseTransformPoint(Vector3 p) { return worldToLocalMatrix.MultiplyPoint3x4(p); }
 		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-		public Vector3 InverseTransformVector(Vector3 v) { return worldToLocalMatrix.MultiplyVector(v); }
 
-		public void Translate(Vector3 v) { position += rotation * v; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 		public void Rotate(Vector3 euler) { localRotation = localRotation * Quaternion.Euler(euler); }
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-		public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
 
 		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
-		public void LookAt(Vector3 target) { LookAt(target, Vector3.up); }
 
 		public void LookAt(Vector3 target, Vector3 worldUp)
 		{

@@ -1,5 +1,4 @@
 // Stand-in for Unity's Vector2: a 2D vector (positions, sizes, screen points), convertible to and from Vector3.
-using System;
 using System.Globalization;
 
 namespace UnityEngine
@@ -15,34 +14,8 @@ namespace UnityEngine
 			this.y = y;
 		}
 
-		public float this[int index]
-		{
-			get
-			{
-				switch (index)
-				{
-					case 0: return x;
-					case 1: return y;
-					default: throw new IndexOutOfRangeException("Invalid Vector2 index!");
-				}
-			}
-			set
-			{
-				switch (index)
-				{
-					case 0: x = value; break;
-					case 1: y = value; break;
-					default: throw new IndexOutOfRangeException("Invalid Vector2 index!");
-				}
-			}
-		}
-
 		public static Vector2 zero { get { return new Vector2(0f, 0f); } }
 		public static Vector2 one { get { return new Vector2(1f, 1f); } }
-		public static Vector2 up { get { return new Vector2(0f, 1f); } }
-		public static Vector2 down { get { return new Vector2(0f, -1f); } }
-		public static Vector2 left { get { return new Vector2(-1f, 0f); } }
-		public static Vector2 right { get { return new Vector2(1f, 0f); } }
 
 		public float magnitude { get { return Mathf.Sqrt(x * x + y * y); } }
 		public float sqrMagnitude { get { return x * x + y * y; } }
@@ -58,45 +31,10 @@ namespace UnityEngine
 			}
 		}
 
-		public void Normalize()
-		{
-			this = normalized;
-		}
-
-		public void Scale(Vector2 scale)
-		{
-			x *= scale.x;
-			y *= scale.y;
-		}
-
-		public static Vector2 Scale(Vector2 a, Vector2 b)
-		{
-			return new Vector2(a.x * b.x, a.y * b.y);
-		}
-
-		public static float Dot(Vector2 lhs, Vector2 rhs)
-		{
-			return lhs.x * rhs.x + lhs.y * rhs.y;
-		}
-
-		public static float Distance(Vector2 a, Vector2 b)
-		{
-			return (a - b).magnitude;
-		}
-
 		public static Vector2 Lerp(Vector2 from, Vector2 to, float t)
 		{
 			t = Mathf.Clamp01(t);
 			return new Vector2(from.x + (to.x - from.x) * t, from.y + (to.y - from.y) * t);
-		}
-
-		public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDistanceDelta)
-		{
-			Vector2 delta = target - current;
-			float mag = delta.magnitude;
-			if (mag <= maxDistanceDelta || mag == 0f)
-				return target;
-			return current + delta / mag * maxDistanceDelta;
 		}
 
 		public static Vector2 ClampMagnitude(Vector2 vector, float maxLength)
@@ -106,27 +44,9 @@ namespace UnityEngine
 			return vector;
 		}
 
-		// Unsigned angle in degrees.
-		public static float Angle(Vector2 from, Vector2 to)
-		{
-			return Mathf.Acos(Mathf.Clamp(Dot(from.normalized, to.normalized), -1f, 1f)) * Mathf.Rad2Deg;
-		}
-
-		public static Vector2 Max(Vector2 lhs, Vector2 rhs)
-		{
-			return new Vector2(Mathf.Max(lhs.x, rhs.x), Mathf.Max(lhs.y, rhs.y));
-		}
-
-		public static Vector2 Min(Vector2 lhs, Vector2 rhs)
-		{
-			return new Vector2(Mathf.Min(lhs.x, rhs.x), Mathf.Min(lhs.y, rhs.y));
-		}
-
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-		public static Vector2 operator -(Vector2 a) { return new Vector2(-a.x, -a.y); }
 		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-		public static Vector2 operator *(float d, Vector2 a) { return new Vector2(a.x * d, a.y * d); }
 		public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
 
 		// Equal when closer than 1e-5, like Unity.
@@ -166,11 +86,6 @@ namespace UnityEngine
 		public override string ToString()
 		{
 			return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y);
-		}
-
-		public string ToString(string format)
-		{
-			return string.Format(CultureInfo.InvariantCulture, "({0}, {1})", x.ToString(format, CultureInfo.InvariantCulture), y.ToString(format, CultureInfo.InvariantCulture));
 		}
 	}
 }

@@ -51,11 +51,8 @@ namespace UnityEngine
 		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
 		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
 		public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
-		public static Vector3 down { get { return new Vector3(0f, -1f, 0f); } }
-		public static Vector3 left { get { return new Vector3(-1f, 0f, 0f); } }
 		public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
 		public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
-		public static Vector3 back { get { return new Vector3(0f, 0f, -1f); } }
 
 		public float magnitude { get { return Mathf.Sqrt(x * x + y * y + z * z); } }
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
@@ -69,18 +66,6 @@ namespace UnityEngine
 					return this / mag;
 				return zero;
 			}
-		}
-
-		public void Normalize()
-		{
-			this = normalized;
-		}
-
-		public void Scale(Vector3 scale)
-		{
-			x *= scale.x;
-			y *= scale.y;
-			z *= scale.z;
 		}
 
 		public static Vector3 Scale(Vector3 a, Vector3 b)
@@ -118,25 +103,10 @@ namespace UnityEngine
 			return current + delta / mag * maxDistanceDelta;
 		}
 
-		public static Vector3 ClampMagnitude(Vector3 vector, float maxLength)
-		{
-			if (vector.sqrMagnitude > maxLength * maxLength)
-				return vector.normalized * maxLength;
-			return vector;
-		}
-
 		// Unsigned angle in degrees.
 		public static float Angle(Vector3 from, Vector3 to)
 		{
 			return Mathf.Acos(Mathf.Clamp(Dot(from.normalized, to.normalized), -1f, 1f)) * Mathf.Rad2Deg;
-		}
-
-		public static Vector3 Project(Vector3 vector, Vector3 onNormal)
-		{
-			float sqr = Dot(onNormal, onNormal);
-			if (sqr < Mathf.Epsilon)
-				return zero;
-			return onNormal * Dot(vector, onNormal) / sqr;
 		}
 
 		public static Vector3 Max(Vector3 lhs, Vector3 rhs)
@@ -153,7 +123,6 @@ namespace UnityEngine
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-		public static Vector3 operator *(float d, Vector3 a) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 
 		// Equal when closer than 1e-5, like Unity.
@@ -183,11 +152,6 @@ namespace UnityEngine
 		public override string ToString()
 		{
 			return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
-		}
-
-		public string ToString(string format)
-		{
-			return string.Format(CultureInfo.InvariantCulture, "({0}, {1}, {2})", x.ToString(format, CultureInfo.InvariantCulture), y.ToString(format, CultureInfo.InvariantCulture), z.ToString(format, CultureInfo.InvariantCulture));
 		}
 	}
 }
