@@ -108,9 +108,8 @@ public class Host
 	{
 		GameObject found = GameObject.Find(name);
 		if (found != null) return found;
-		foreach (GameObject root in Roots())
-			foreach (Transform t in root.GetComponentsInChildren<Transform>(true))
-				if (t.name == name) return t.gameObject;
+		foreach (GameObject go in Engine.SceneObjects())
+			if (go.name == name) return go;
 		throw new ArgumentException("no object named " + name);
 	}
 
@@ -119,14 +118,6 @@ public class Host
 	{
 		Vector3 world = container.transform.TransformPoint(container.FinalRect.center);
 		return container.FinalCanvas.Camera.WorldToScreenPoint(world);
-	}
-
-	static List<GameObject> Roots()
-	{
-		List<GameObject> roots = new List<GameObject>();
-		foreach (GameObject go in Scenes.Objects())
-			if (go.transform.parent == null) roots.Add(go);
-		return roots;
 	}
 
 	static string Call(GameObject go, string method)
@@ -148,7 +139,7 @@ public class Host
 		s.AppendLine("scene: " + Application.loadedLevelName + "  time scale: " + Time.timeScale);
 		List<string> windows = new List<string>();
 		List<string> labels = new List<string>();
-		foreach (GameObject go in Scenes.Objects())
+		foreach (GameObject go in Engine.SceneObjects())
 		{
 			if (!go.activeInHierarchy) continue;
 			if (go.name.ToLowerInvariant().Contains("window") || go.name == "karanlik") windows.Add(go.name);

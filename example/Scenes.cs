@@ -1,5 +1,4 @@
 // The scenes, built in code as Unity would load them from scene files, and registered by name.
-using System.Collections.Generic;
 using UnityEngine;
 
 public static partial class Scenes
@@ -11,8 +10,6 @@ public static partial class Scenes
 		Engine.RegisterScene("gui", Gui);
 		Engine.RegisterScene("crane", Crane);
 	}
-
-	public static IEnumerable<GameObject> Objects() { return Engine.SceneObjects(); }
 
 	public static GameObject Make(string name, GameObject parent = null, string tag = null, bool active = true)
 	{
