@@ -101,7 +101,8 @@ public static partial class Scenes
 
 			GameObject button = Make(level.ToString(), levelwindow);
 			button.AddComponent<Levels>().levelmanager = manager;
-			button.AddComponent<LockLevel>().lockk = Make("lock" + level, button);
+			if (level > 1)
+				button.AddComponent<LockLevel>().lockk = Make("lock" + level, button);
 		}
 		loadArea.AddComponent<YukAlani>().levelmanager = manager;
 

@@ -12,7 +12,10 @@ public class exitgame : MonoBehaviour {
         // Android's back button reads as Escape. GetKey stays true while the key is held, so the
         // load can be requested on several frames.
         if (Input.GetKey("escape"))
+        {
+            Time.timeScale = 1;
             Application.LoadLevel("menu");
+        }
 
 	}
 }

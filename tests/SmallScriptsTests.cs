@@ -52,8 +52,10 @@ public class SmallScriptsTests
 	public void EscapeLoadsTheMenu()
 	{
 		Host host = Boot.Scene("game");
+		Assert.Equal(0, Time.timeScale);
 		host.Run("key escape");
 		Assert.Equal("menu", Application.loadedLevelName);
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]
