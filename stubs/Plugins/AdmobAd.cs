@@ -18,9 +18,6 @@ public class AdmobAd
 	static AdmobAd instance;
 
 	public List<string> Log = new List<string>();
-	public bool BannerLoaded;
-	public bool BannerShown;
-	public AdLayout Layout;
 
 	public static AdmobAd Instance()
 	{
@@ -34,33 +31,26 @@ public class AdmobAd
 	public void LoadBannerAd(BannerAdType type, AdLayout layout)
 	{
 		Log.Add("LoadBannerAd " + type + " " + layout);
-		BannerLoaded = true;
-		Layout = layout;
 	}
 
 	public void ShowBannerAd()
 	{
 		Log.Add("ShowBannerAd");
-		BannerShown = true;
 	}
 
 	public void HideBannerAd()
 	{
 		Log.Add("HideBannerAd");
-		BannerShown = false;
 	}
 
 	public void RepositionBannerAd(AdLayout layout)
 	{
 		Log.Add("RepositionBannerAd " + layout);
-		Layout = layout;
 	}
 
 	public void DestroyBannerAd()
 	{
 		Log.Add("DestroyBannerAd");
-		BannerLoaded = false;
-		BannerShown = false;
 	}
 
 	public void LoadInterstitialAd(bool showWhenLoaded)

@@ -11,9 +11,6 @@ namespace UnityEngine
 	{
 		public int fingerId { get; internal set; }
 		public Vector2 position { get; internal set; }
-		public Vector2 deltaPosition { get; internal set; }
-		public float deltaTime { get; internal set; }
-		public int tapCount { get; internal set; }
 		public TouchPhase phase { get; internal set; }
 	}
 
@@ -50,10 +47,7 @@ namespace UnityEngine
 				Touch t = new Touch();
 				t.fingerId = f.Key;
 				t.position = f.Value;
-				t.deltaPosition = known ? f.Value - old.position : Vector2.zero;
-				t.deltaTime = Time.deltaTime;
-				t.tapCount = 1;
-				t.phase = !known ? TouchPhase.Began : (t.deltaPosition == Vector2.zero ? TouchPhase.Stationary : TouchPhase.Moved);
+				t.phase = !known ? TouchPhase.Began : (f.Value == old.position ? TouchPhase.Stationary : TouchPhase.Moved);
 				next.Add(t);
 			}
 			foreach (Touch old in touchList)
@@ -61,7 +55,6 @@ namespace UnityEngine
 				if (old.phase == TouchPhase.Ended || fingers.ContainsKey(old.fingerId)) continue;
 				Touch t = old;
 				t.phase = TouchPhase.Ended;
-				t.deltaPosition = Vector2.zero;
 				next.Add(t);
 			}
 			touchList.Clear();
@@ -105,8 +98,7 @@ namespace UnityEngine
 			foreach (KeyCode k in held) heldBefore.Add(k);
 		}
 
-		public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0; }
-		public static float GetAxisRaw(string name) { return GetAxis(name); }
+		public static float GetAxisRaw(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0; }
 
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKey(string name) { return GetKey(KeyFromName(name)); }

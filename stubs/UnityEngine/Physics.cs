@@ -6,15 +6,10 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public Vector3 angularVelocity;
-		public bool isKinematic;
 
 		internal void Step(float dt)
 		{
-			if (isKinematic) return;
 			transform.position += velocity * dt;
-			if (angularVelocity != Vector3.zero)
-				transform.rotation = Quaternion.Euler(angularVelocity * Mathf.Rad2Deg * dt) * transform.rotation;
 		}
 	}
 

@@ -8,13 +8,11 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float time { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
 		public static int frameCount { get; private set; }
 
 		internal static void Advance(float dt)
 		{
 			frameCount++;
-			unscaledDeltaTime = dt;
 			realtimeSinceStartup += dt;
 			deltaTime = dt * timeScale;
 			time += deltaTime;
