@@ -15,8 +15,8 @@ public class CraneSoundControl : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// While a lever is held, a new one-shot starts every frame and overlaps the earlier ones.
-	/// Volume on the shared source scales all of them.
+	/// While a lever is held, its clip plays on the shared source and starts again once it ends,
+	/// so held levers never stack copies of a clip.
 	/// </summary>
 	void LateUpdate () {
 		//make a sound while levers  are active
@@ -24,19 +24,19 @@ public class CraneSoundControl : MonoBehaviour {
 			
 			
 			audio.volume = 0.3f;
-			audio.PlayOneShot(trollyilerigeri);
+			if(!audio.isPlaying){ audio.clip = trollyilerigeri; audio.Play(); }
 		}
 		if(craneleft.PressedButton || craneright.PressedButton){
 			
 			
 			audio.volume = 0.3f;
-			audio.PlayOneShot (cranesolsag);
+			if(!audio.isPlaying){ audio.clip = cranesolsag; audio.Play(); }
 		}
 		if(ropedown.PressedButton || ropeup.PressedButton){
 			
 			
 			audio.volume = 0.3f;
-			audio.PlayOneShot (ropeasagiyukari);
+			if(!audio.isPlaying){ audio.clip = ropeasagiyukari; audio.Play(); }
 		}
 	}
 }

@@ -812,11 +812,11 @@ public class MyGUIScript : MonoBehaviour {
 		ingameStatisticsHolder.DrawTexture();
 		
 		if( timeRemaining <= timeRunningLowThreshold ) {
-			// A negative alpha means no pulse tween has started yet. The first SetPulseAlpha
-			// callback makes it non-negative, so OnGUI, which runs several times per frame, does
-			// not start a new tween on every call.
+			// A negative alpha means no pulse tween has started yet. Starting one sets it to 0, so
+			// OnGUI, which runs several times per frame, does not start a new tween on every call.
 			if( pulseAlpha < 0 ) {
 				iTween.ValueTo( gameObject, iTween.Hash("from", 0, "to", 1, "time", 0.5f, "onupdate", "SetPulseAlpha", "easeType", "easeInOutQuad", "loopType", "pingPong", "oncomplete", "PulseCycleComplete" ) );
+				pulseAlpha = 0;
 			}
 			Color plastColor = GUI.color;
 			GUI.color = new Color(1,1,1,pulseAlpha);
@@ -1298,7 +1298,10 @@ public class MyGUIScript : MonoBehaviour {
 			Application.OpenURL("market://search?q=sampledeveloper");
 		}
 		
-		menuDisplayTime += Time.deltaTime;
+		// OnGUI calls this for each of its events; the timer advances once a frame, on Repaint.
+		if( Event.current.type == EventType.Repaint ) {
+			menuDisplayTime += Time.deltaTime;
+		}
 	}
 	
 	void DisplayHowToPlay() {
@@ -1350,7 +1353,7 @@ public class MyGUIScript : MonoBehaviour {
 		int fontSizeStep = STATIC_FONT_SIZE_STEP;
 		
 		//Round it to an adjacent font size available
-		int appliedFontSize = Mathf.RoundToInt( ( fontSize - minFontSize ) / fontSizeStep );
+		int appliedFontSize = Mathf.RoundToInt( ( fontSize - minFontSize ) / (float)fontSizeStep );
 		
 		// The size is clamped to 10..300. A request of 0 or 5 gives 10, and 420 gives 300.
 		fontSize = Mathf.Clamp( minFontSize + appliedFontSize * fontSizeStep, minFontSize, maxFontSize );

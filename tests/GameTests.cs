@@ -126,11 +126,14 @@ public class GameTests
 		AudioSource audio = Boot.Find("crane").audio;
 		host.Run("press trollyforward");
 		host.Frames(2);
-		Assert.Equal(new[] { "trolley", "trolley", "trolley" }, audio.Played);
+		Assert.Equal(new[] { "trolley" }, audio.Played);
+		host.Seconds(1);
+		Assert.Equal(new[] { "trolley", "trolley" }, audio.Played);
 		host.Run("release trollyforward");
 		host.Run("press ropeup");
+		host.Seconds(1);
 		Assert.Equal("rope", audio.Played[audio.Played.Count - 1]);
-		Assert.Equal(4, audio.Played.Count);
+		Assert.Equal(3, audio.Played.Count);
 	}
 
 	[Fact]
