@@ -594,8 +594,8 @@ public class ZALREVIA_Container : ZALREVIA_OneMonoBehaviour
 	
 	/// <summary>
 	/// A gap between the actual and the expected position means something else moved the transform.
-	/// The gap is divided by FinalScale and added to AbsolutePosition so the move survives the next
-	/// layout.
+	/// The gap is divided by the resolution that UpdateTransform multiplies it by and added to
+	/// AbsolutePosition so the move survives the next layout.
 	/// </summary>
 	private void UpdateLocalPosition()
 	{
@@ -608,7 +608,7 @@ public class ZALREVIA_Container : ZALREVIA_OneMonoBehaviour
 				// New?
 				if (ZALREVIA_Helper.Equals(prevLocalPosition, expectedLocalPosition) == false)
 				{
-					var r = ZALREVIA_Helper.Reciprocal(FinalScale);
+					var r = ZALREVIA_Gui.ResolutionReciprocal;
 					
 					AbsolutePosition.x += (prevLocalPosition.x - expectedLocalPosition.x) * r;
 					AbsolutePosition.y += (prevLocalPosition.y - expectedLocalPosition.y) * r;

@@ -65,6 +65,8 @@ public class ZALREVIA_Mask : ZALREVIA_OneMonoBehaviour
 		var container = go.AddComponent<ZALREVIA_Container>();
 		var mask      = go.AddComponent<ZALREVIA_Mask>();
 		
+		mask.Shape = texture as Texture2D;
+		
 		return mask;
 	}
 	

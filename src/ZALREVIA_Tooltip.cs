@@ -13,8 +13,8 @@ public class ZALREVIA_Tooltip : MonoBehaviour
 	// Private
 	private ZALREVIA_Container container;
 	/// <summary>
-	/// Set on the first Update while open and never cleared here; until then, presses are not
-	/// checked and the fade-out branch is skipped.
+	/// Set on the first Update while open and cleared when a closed tooltip is opened again; until
+	/// then, presses are not checked and the fade-out branch is skipped.
 	/// </summary>
 	private bool warm;
 
@@ -25,10 +25,12 @@ public class ZALREVIA_Tooltip : MonoBehaviour
 		{
 			if (container == null) container = GetComponent<ZALREVIA_Container>();
 			
+			if (IsOpen == false) warm = false;
+			
 			if (Fade != null)
 			{
-				// Only a tooltip that has never updated while open starts from transparent and
-				// fades in.
+				// Only a tooltip that has not updated since it was opened starts from transparent
+				// and fades in.
 				if (warm == false) container.SetColourA(0.0f);
 				
 				var colour = container.Colour; colour.a = 1.0f;

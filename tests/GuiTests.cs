@@ -78,6 +78,13 @@ public class GuiTests
 		host.Frames(1);
 		Assert.Equal(260, box.FinalRect.width, 3);
 		Assert.Equal(20, box.transform.localPosition.x, 3);
+		// Under a root without a canvas the move is kept as made too.
+		Transform plain = new GameObject("plain").AddComponent<ZALREVIA_Container>().transform;
+		Transform child = ZALREVIA_Helper.CreateGameObject("child", plain).AddComponent<ZALREVIA_Container>().transform;
+		host.Frames(1);
+		child.localPosition += new Vector3(20, 0, 0);
+		host.Frames(2);
+		Assert.Equal(20, child.localPosition.x, 3);
 	}
 
 	[Fact]
@@ -318,6 +325,13 @@ public class GuiTests
 		Assert.False(tooltip.GetComponent<ZALREVIA_Tooltip>().IsOpen);
 		host.Seconds(2);
 		Assert.False(tooltip.activeSelf);
+		// Opened again while it fades out, it fades in afresh.
+		host.Run("tap tip");
+		host.Seconds(1);
+		host.Run("tap button");
+		host.Run("tap tip");
+		Assert.True(tooltip.GetComponent<ZALREVIA_Tooltip>().IsOpen);
+		Assert.True(C("tooltip").Colour.a < 0.5f, C("tooltip").Colour.a.ToString());
 	}
 
 	[Fact]
@@ -335,6 +349,11 @@ public class GuiTests
 		host.Run("tap button");
 		Assert.Null(TouchScreenKeyboard.Current);
 		Assert.Equal("pasted", field.Text);
+		// Done on the device keyboard closes the field.
+		host.Run("tap field");
+		TouchScreenKeyboard.Current.done = true;
+		host.Frames(1);
+		Assert.False(field.GetComponent<ZALREVIA_Keyboard>().IsOpen);
 	}
 
 	[Fact]
@@ -345,6 +364,9 @@ public class GuiTests
 		Assert.Contains("SOLID_MASK", masked.Keywords);
 		Assert.Equal(Boot.Find("mask").GetComponent<ZALREVIA_Mask>().Matrix, masked.GetMatrix("_ClipMatrix"));
 		Assert.Contains("NO_MASK", Boot.Find("button").renderer.sharedMaterial.Keywords);
+		ZALREVIA_Mask.CreateMaskContainer(Boot.Find("area").transform, new Texture2D(8, 8)).ApplyTo(Boot.Find("box").transform);
+		host.Frames(1);
+		Assert.Contains("SHAPE_MASK", Boot.Find("box").renderer.sharedMaterial.Keywords);
 	}
 
 	[Fact]
