@@ -1510,7 +1510,9 @@ public class MyGUIScript : MonoBehaviour {
 		birkere_n1 = birkerebonus = true;
 		// StartCoroutine runs FStep up to its first yield before returning. The teardown and the
 		// switch to the crane camera happen at once, but the truck, container and finish only
-		// appear a second later, and oyunbasladi is already true during that second.
+		// appear a second later, and oyunbasladi is already true during that second. A level
+		// started again within that second stops the earlier FStep, so only one truck spawns.
+		StopAllCoroutines();
 		StartCoroutine(FStep());
 		oyunbasladi = true;
 	}

@@ -166,6 +166,15 @@ public class CraneTests
 		Touch(host, PauseX, PauseY);
 		Touch(host, 512, 334);
 		Assert.Equal(GameState.MainMenu, Logic.State);
+
+		// A replay before the level's truck has spawned still leaves one truck.
+		host.Run("touch 512 403");
+		host.Run("lift");
+		Touch(host, 123, 184);
+		Touch(host, PauseX, PauseY);
+		Touch(host, 512, 259);
+		host.Seconds(1.1f);
+		Assert.Single(GameObject.FindGameObjectsWithTag("Truck"));
 	}
 
 	[Fact]
