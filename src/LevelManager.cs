@@ -129,6 +129,7 @@ public class LevelManager : MonoBehaviour {
     }
     public void StartLevel() 
     { 
+        StopAllCoroutines();//a level picked during the finish stops its LevelFinish
         carselectScript.SelectForklift();//choose the forklift
         ResetPosition();//initialize the objects and their positions
      

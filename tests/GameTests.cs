@@ -68,6 +68,21 @@ public class GameTests
 	}
 
 	[Fact]
+	public void ALevelPickedDuringTheFinishIsPlayedNotFinished()
+	{
+		Host host = StartLevel(1);
+		host.Run("move container1_1 0 0.5 -4");
+		host.Frames(2);
+		host.Run("call pausemanager.pauseclicked");
+		host.Run("call pausemanager.Levelclicked");
+		host.Run("click 1");
+		host.Seconds(5.5f);
+		Assert.Equal("1", Text("containers"));
+		Assert.False(Boot.Find("levelfinishwindow").activeSelf);
+		Assert.Equal(1, PlayerPrefs.GetInt("level"));
+	}
+
+	[Fact]
 	public void TheLastLevelCompletesTheGameAndKeepsTheSavedLevel()
 	{
 		Host host = StartLevel(8);
