@@ -49,6 +49,17 @@ public class CraneTests
 		host.Frames(1);
 	}
 
+	// Wins level 1 and goes on from its summary to level 2.
+	static Host SecondLevel()
+	{
+		Host host = StartLevel(1);
+		Win(host, 1);
+		host.Seconds(4.5f);
+		Touch(host, 829, 615);
+		host.Seconds(1.1f);
+		return host;
+	}
+
 	// Loads every crate, confirms the message and stops the truck with its load 3 units from the finish.
 	static void Win(Host host, int level)
 	{
@@ -168,8 +179,7 @@ public class CraneTests
 		Assert.Equal(GameState.MainMenu, Logic.State);
 
 		// A replay before the level's truck has spawned still leaves one truck.
-		host.Run("touch 512 403");
-		host.Run("lift");
+		Touch(host, 512, 365);
 		Touch(host, 123, 184);
 		Touch(host, PauseX, PauseY);
 		Touch(host, 512, 259);
@@ -296,11 +306,7 @@ public class CraneTests
 	[Fact]
 	public void TheNextLevelStillGivesTheLoadingAwardAndTheFinishBonus()
 	{
-		Host host = StartLevel(1);
-		Win(host, 1);
-		host.Seconds(4.5f);
-		Touch(host, 829, 615);
-		host.Seconds(1.1f);
+		Host host = SecondLevel();
 
 		int start = Score;
 		Load(host, 2, 3);
@@ -318,11 +324,7 @@ public class CraneTests
 	[Fact]
 	public void TheSecondSummaryCountsItsScoreUpAgain()
 	{
-		Host host = StartLevel(1);
-		Win(host, 1);
-		host.Seconds(4.5f);
-		Touch(host, 829, 615);
-		host.Seconds(1.1f);
+		Host host = SecondLevel();
 		Load(host, 2, 3);
 		Touch(host, OkX, OkY);
 		host.Run("move crate1 50 0 50");
