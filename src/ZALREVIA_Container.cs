@@ -603,15 +603,15 @@ public class ZALREVIA_Container : ZALREVIA_OneMonoBehaviour
 		{
 			if (expectedLocalPositionSet == true)
 			{
-				var prevLocalPosition = transform.localPosition;
+				var localPosition = transform.localPosition;
 				
 				// New?
-				if (ZALREVIA_Helper.Equals(prevLocalPosition, expectedLocalPosition) == false)
+				if (ZALREVIA_Helper.Equals(localPosition, expectedLocalPosition) == false)
 				{
 					var r = ZALREVIA_Gui.ResolutionReciprocal;
 					
-					AbsolutePosition.x += (prevLocalPosition.x - expectedLocalPosition.x) * r;
-					AbsolutePosition.y += (prevLocalPosition.y - expectedLocalPosition.y) * r;
+					AbsolutePosition.x += (localPosition.x - expectedLocalPosition.x) * r;
+					AbsolutePosition.y += (localPosition.y - expectedLocalPosition.y) * r;
 					
 					UpdateTransform();
 				}

@@ -252,7 +252,7 @@ public class ZALREVIA_FontRenderer : ZALREVIA_Renderer
 			var leading        = Leading    * container.FinalScale;
 			var spaceWidth     = SpaceWidth * container.FinalScale;
 			var line           = 0;
-			var lastTokenIndex = 0;
+			var lineTokenCount = 0;
 			
 			ZALREVIA_Tokenizer.Tokenize(this, Filter, finalScale, finalRect.width, container.FinalScale);
 			
@@ -278,7 +278,7 @@ public class ZALREVIA_FontRenderer : ZALREVIA_Renderer
 						
 						// Kerning goes only between tokens on the same line, never before the
 						// first.
-						if (lastTokenIndex > 0)
+						if (lineTokenCount > 0)
 						{
 							position.x += kerning;
 						}
@@ -331,20 +331,20 @@ public class ZALREVIA_FontRenderer : ZALREVIA_Renderer
 						
 						position.x += token.Width;
 						
-						lastTokenIndex++;
+						lineTokenCount++;
 					}
 					break;
 					
 					case ZALREVIA_TokenizerType.Space:
 					{
-						if (lastTokenIndex > 0)
+						if (lineTokenCount > 0)
 						{
 							position.x += kerning;
 						}
 						
 						position.x += spaceWidth;
 						
-						lastTokenIndex++;
+						lineTokenCount++;
 					}
 					break;
 					
@@ -353,7 +353,7 @@ public class ZALREVIA_FontRenderer : ZALREVIA_Renderer
 						position.x = HorizontalAlign(finalRect, ZALREVIA_Tokenizer.LineWidths[line++]);
 						position.y -= leading;
 						
-						lastTokenIndex = 0;
+						lineTokenCount = 0;
 					}
 					break;
 					

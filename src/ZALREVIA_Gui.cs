@@ -20,7 +20,7 @@ public class ZALREVIA_Gui : MonoBehaviour
 	/// Starts at -1 so the first Update always rebuilds; MarkAsDirty resets it to the same value.
 	/// </summary>
 	static int expectedSequence = -1;
-	static int expectedSreenWidth;
+	static int expectedScreenWidth;
 	static int expectedScreenHeight;
 	static List<int> resolutions = new List<int>();
 	static Dictionary<string, ZALREVIA_PackedSprite> spriteMap = new Dictionary<string, ZALREVIA_PackedSprite>();
@@ -182,9 +182,9 @@ public class ZALREVIA_Gui : MonoBehaviour
 		
 		// A screen size change bumps Sequence so the resolution is picked again, for example after
 		// rotating from portrait to landscape.
-		if (Screen.width != expectedSreenWidth || Screen.height != expectedScreenHeight)
+		if (Screen.width != expectedScreenWidth || Screen.height != expectedScreenHeight)
 		{
-			expectedSreenWidth  = Screen.width;
+			expectedScreenWidth = Screen.width;
 			expectedScreenHeight = Screen.height;
 			
 			Sequence += 1;

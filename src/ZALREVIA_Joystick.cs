@@ -23,11 +23,11 @@ public class ZALREVIA_Joystick : ZALREVIA_KeepContained
 		{
 			if (container != null)
 			{
-				Vector2 temp = container.AbsolutePosition;
+				Vector2 offset = container.AbsolutePosition;
 				
-				temp = Vector2.ClampMagnitude(temp, Radius);
+				offset = Vector2.ClampMagnitude(offset, Radius);
 				
-				return ZALREVIA_Helper.Divide2(temp, Radius);
+				return ZALREVIA_Helper.Divide2(offset, Radius);
 			}
 			
 			return Vector2.zero;

@@ -25,8 +25,8 @@ public class ZALREVIA_KeepContained : ZALREVIA_OneMonoBehaviour
 
 		if (parent != null)
 		{
-			Rect parentRectW    = parent.FinalRect;
-			Rect containerRectR = container.RelativeRect;
+			Rect parentRect    = parent.FinalRect;
+			Rect containerRect = container.RelativeRect;
 			Vector3 localPosition = transform.localPosition;
 
 			// Horizontal
@@ -34,9 +34,9 @@ public class ZALREVIA_KeepContained : ZALREVIA_OneMonoBehaviour
 			{
 				// When the child is larger than the parent, the test is reversed: the child must
 				// cover the parent, so no gap is left on either side.
-				bool wider = containerRectR.width > parentRectW.width;
-				float a = containerRectR.xMin - parentRectW.xMin;
-				float b = containerRectR.xMax - parentRectW.xMax;
+				bool wider = containerRect.width > parentRect.width;
+				float a = containerRect.xMin - parentRect.xMin;
+				float b = containerRect.xMax - parentRect.xMax;
 
 				// Subtracting the overshoot moves the edge flush. For example, xMin -5 against a
 				// parent xMin of 0 gives a = -5, and x moves by +5.
@@ -47,9 +47,9 @@ public class ZALREVIA_KeepContained : ZALREVIA_OneMonoBehaviour
 			// Vertical
 			if (Axes == ZALREVIA_Axes.Both || Axes == ZALREVIA_Axes.Vertical)
 			{
-				bool taller = containerRectR.height > parentRectW.height;
-				float a = containerRectR.yMin - parentRectW.yMin;
-				float b = containerRectR.yMax - parentRectW.yMax;
+				bool taller = containerRect.height > parentRect.height;
+				float a = containerRect.yMin - parentRect.yMin;
+				float b = containerRect.yMax - parentRect.yMax;
 
 				if (taller ? a > 0.0f : a < 0.0f) localPosition.y -= a;
 				if (taller ? b < 0.0f : b > 0.0f) localPosition.y -= b;

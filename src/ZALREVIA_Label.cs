@@ -35,13 +35,13 @@ public class ZALREVIA_Label : MonoBehaviour
 				TargetPosition = Target.transform.position;
 			}
 
-			Vector3 worldPosition = Camera.WorldToViewportPoint(TargetPosition);
+			Vector3 viewportPosition = Camera.WorldToViewportPoint(TargetPosition);
 			// Viewport 0..1 is moved to -0.5..0.5 so the center is at the origin.
-			Vector2 localPosition = new Vector2(worldPosition.x - 0.5f, worldPosition.y - 0.5f);
+			Vector2 localPosition = new Vector2(viewportPosition.x - 0.5f, viewportPosition.y - 0.5f);
 			
 			// A z of 0 or less means the target is behind the camera, so the label is hidden by
 			// scaling it to 0.
-			if (worldPosition.z > 0.0f)
+			if (viewportPosition.z > 0.0f)
 			{
 				container.SetRelativePosition(localPosition.x, localPosition.y);
 

@@ -44,15 +44,15 @@ public class ZALREVIA_LineRenderer : ZALREVIA_SpriteRenderer
 	public static ZALREVIA_LineRenderer CreateLineContainer(Transform parent, string spriteName = "")
 	{
 		var go        = ZALREVIA_Helper.CreateGameObject("Line", parent);
-		var container = go.AddComponent<ZALREVIA_Container>();
-		var root      = go.AddComponent<ZALREVIA_LineRenderer>();
+		go.AddComponent<ZALREVIA_Container>();
+		var line      = go.AddComponent<ZALREVIA_LineRenderer>();
 		
 		if (string.IsNullOrEmpty(spriteName) == false)
 		{
-			go.name = spriteName; root.SetSpriteName(spriteName);
+			go.name = spriteName; line.SetSpriteName(spriteName);
 		}
 		
-		return root;
+		return line;
 	}
 	
 	/// <summary>
@@ -171,13 +171,13 @@ public class ZALREVIA_LineRenderer : ZALREVIA_SpriteRenderer
 			var p1      = Points[i];
 			var p2      = Points[i + 1];
 			var ab      = (p2.Position - p1.Position); ab.z = 0.0f; ab = ab.normalized;
-			var ab2     = Vector3.Cross(ab, Vector3.forward) * Scale;
+			var side    = Vector3.Cross(ab, Vector3.forward) * Scale;
 			
 			segment.AB = ab;
-			segment.A  = p1.Position - ab2 * p1.Size;
-			segment.B  = p1.Position + ab2 * p1.Size;
-			segment.C  = p2.Position - ab2 * p2.Size;
-			segment.D  = p2.Position + ab2 * p2.Size;
+			segment.A  = p1.Position - side * p1.Size;
+			segment.B  = p1.Position + side * p1.Size;
+			segment.C  = p2.Position - side * p2.Size;
+			segment.D  = p2.Position + side * p2.Size;
 		}
 	}
 	

@@ -62,7 +62,7 @@ public class ZALREVIA_Mask : ZALREVIA_OneMonoBehaviour
 	public static ZALREVIA_Mask CreateMaskContainer(Transform parent, Texture texture = null)
 	{
 		var go        = ZALREVIA_Helper.CreateGameObject("Mask", parent);
-		var container = go.AddComponent<ZALREVIA_Container>();
+		go.AddComponent<ZALREVIA_Container>();
 		var mask      = go.AddComponent<ZALREVIA_Mask>();
 		
 		mask.Shape = texture as Texture2D;

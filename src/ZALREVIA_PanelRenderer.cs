@@ -18,7 +18,7 @@ public class ZALREVIA_PanelRenderer : ZALREVIA_Renderer
 	public static ZALREVIA_PanelRenderer CreatePanelContainer(Transform parent, string panelName = "")
 	{
 		var go        = ZALREVIA_Helper.CreateGameObject("Panel", parent);
-		var container = go.AddComponent<ZALREVIA_Container>();
+		go.AddComponent<ZALREVIA_Container>();
 		var panel     = go.AddComponent<ZALREVIA_PanelRenderer>();
 		
 		if (string.IsNullOrEmpty(panelName) == false)

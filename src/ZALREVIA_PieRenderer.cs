@@ -14,7 +14,7 @@ public class ZALREVIA_PieRenderer : ZALREVIA_SpriteRenderer
 	public static ZALREVIA_PieRenderer CreatePieContainer(Transform parent, string spriteName = "")
 	{
 		var go        = ZALREVIA_Helper.CreateGameObject("Pie", parent);
-		var container = go.AddComponent<ZALREVIA_Container>();
+		go.AddComponent<ZALREVIA_Container>();
 		var pie       = go.AddComponent<ZALREVIA_PieRenderer>();
 		
 		if (string.IsNullOrEmpty(spriteName) == false)
@@ -55,8 +55,8 @@ public class ZALREVIA_PieRenderer : ZALREVIA_SpriteRenderer
 			var angle1 = ZALREVIA_Helper.Wrap(Angle + minus, 0.0f, 360.0f);
 			var angle2 = angle1 + Mathf.Abs(Range);
 			var coord  = packed.CoordCentre;
-			var dirRG  = packed.CoordRight;
-			var dirUP  = packed.CoordUp;
+			var coordRight = packed.CoordRight;
+			var coordUp    = packed.CoordUp;
 			var size   = new Vector2(packed.TrimmedWidth, packed.TrimmedHeight) * scale;
 			
 			start.x = rect.x;
@@ -102,8 +102,8 @@ public class ZALREVIA_PieRenderer : ZALREVIA_SpriteRenderer
 				positions.Add(start + new Vector3(sin3 * size.x, cos3 * size.y, 0.0f));
 				
 				coords.Add(coord);
-				coords.Add(coord + dirRG * sin1 + dirUP * cos1);
-				coords.Add(coord + dirRG * sin3 + dirUP * cos3);
+				coords.Add(coord + coordRight * sin1 + coordUp * cos1);
+				coords.Add(coord + coordRight * sin3 + coordUp * cos3);
 				
 				normals.Add(Vector3.forward);
 				normals.Add(Vector3.forward);
@@ -142,10 +142,10 @@ public class ZALREVIA_PieRenderer : ZALREVIA_SpriteRenderer
 	{
 		var ax = Mathf.Abs(x);
 		var ay = Mathf.Abs(y);
-		var ab = ax > ay ? ax : ay;
-		var bC = ZALREVIA_Helper.Divide(0.5f, ab);
+		var max = ax > ay ? ax : ay;
+		var factor = ZALREVIA_Helper.Divide(0.5f, max);
 		
-		x *= bC;
-		y *= bC;
+		x *= factor;
+		y *= factor;
 	}
 }
