@@ -48,8 +48,7 @@ public class CannonLevel : MonoBehaviour {
 		float thresholdSum = 0;
 		
 		for (int i=0; i < probalilitiesArray.Length; i++) {
-			float probThresh = probalilitiesArray[i];
-			thresholdSum += probThresh;
+			thresholdSum += probalilitiesArray[i];
 			if (randomRatio < thresholdSum)
 				return TargetType.GetTypeByIndex(i);
 		}

@@ -162,8 +162,7 @@ public class LevelManager : MonoBehaviour {
     /// </summary>
     IEnumerator LevelFinish() // If all the containers are being currently loaded on level is finished 
     {
-		Color bonuscolor = Color.green; 
-		ScoreFlash.Push("Level Completed",bonuscolor);
+		ScoreFlash.Push("Level Completed",Color.green);
 		// The AudioSource is added on the first finish only; the bonus sound plays on every
 		// finish.
 		if(gameObject.GetComponent<AudioSource>()==null){

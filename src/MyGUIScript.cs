@@ -410,8 +410,8 @@ public class MyGUIScript : MonoBehaviour {
 	
 	void ResizingAdjustments(){
 		// Scales are taken against the 2048x1536 layout; a screen 1024 pixels wide gives 0.5.
-		screenScale = (1.0f*Screen.width/_intendedScreenWidth);
-		screenScaleVertical = (1.0f*Screen.height/_intendedScreenHeight);
+		screenScale = Screen.width / _intendedScreenWidth;
+		screenScaleVertical = Screen.height / _intendedScreenHeight;
 		// FontAdjustments reads the texture scales of graphics, so InitGraphics must have run
 		// first.
 		FontAdjustments();
@@ -742,7 +742,7 @@ public class MyGUIScript : MonoBehaviour {
 		if( debug != null && showDebuggingInformation ) {
 			Color plastColor = GUI.color;
 			GUI.color = new Color(1, 1, 1, 1);
-			GUI.Label( new Rect( 0.2f * Screen.width, 0.38f * Screen.height, 1f*Screen.width, 1f*Screen.height ), debug);
+			GUI.Label( new Rect( 0.2f * Screen.width, 0.38f * Screen.height, Screen.width, Screen.height ), debug);
 			GUI.color = plastColor;
 		}
 	}
@@ -807,7 +807,7 @@ public class MyGUIScript : MonoBehaviour {
 		GameStats stats = levelLogic.GetStatistics();
 		
 		ingameStatisticsHolder.SetText("score", stats.GetScore().ToString());
-		ingameStatisticsHolder.SetText("time",GetTimeString( timeRemaining ).ToString());
+		ingameStatisticsHolder.SetText("time",GetTimeString( timeRemaining ));
 
 		ingameStatisticsHolder.DrawTexture();
 		
@@ -1002,7 +1002,7 @@ public class MyGUIScript : MonoBehaviour {
 		GameStats stats = levelLogic.GetStatistics();
 		// One level past the last completed one is open, capped at LevelCount. With 3 of 12
 		// completed, levels 1..4 are open.
-		int lastUnlockedLevel = Mathf.Min( stats.GetLastLevelCompleted() + 1, levelCount ) + 0;
+		int lastUnlockedLevel = Mathf.Min( stats.GetLastLevelCompleted() + 1, levelCount );
 		
 		Color _col = GUI.color;
 		for( int j = 0; j < rowCount; j++ ){
@@ -1041,8 +1041,7 @@ public class MyGUIScript : MonoBehaviour {
 				// One graphic is drawn for every slot, and the level number serves as its
 				// Variation.
 				_graphic.Variation = levelNumber;
-				ButtonResult _result = _graphic.DrawButton();
-				if( _result.Released ){
+				if( _graphic.DrawButton().Released ){
 					AdmobAd.Instance().LoadInterstitialAd(false);
 					AdmobAd.Instance().ShowInterstitialAd();
 					AdmobAd.Instance().RepositionBannerAd(AdmobAd.AdLayout.BOTTOM_LEFT);
@@ -1102,7 +1101,6 @@ public class MyGUIScript : MonoBehaviour {
 		float scale = resultwindow.TextureScale;
 		
 		float nextDelay; 
-		float curveX = 0;
 		
 		//Score
 		float scoreDuration = 0.7f;
@@ -1112,7 +1110,7 @@ public class MyGUIScript : MonoBehaviour {
 		float highscoreDuration = 1;
 		
 		//Level completed medal
-		float medalProblemDuration = 1;
+		float medalDuration = 1;
 		
 		//"Level failed" string
 		float levelFailedDuration = 1;
@@ -1127,9 +1125,8 @@ public class MyGUIScript : MonoBehaviour {
 		nextDelay = scoreDelay;
 		if( ct > nextDelay ) {
 			float _pstep = (ct - nextDelay) / scoreDuration;
-			curveX = _pstep;
 			// Mathf.Lerp clamps its factor, so the count stops at the full score after 1.0 s.
-			int _partialScore = (int)Mathf.Lerp( 0, score, curveX );
+			int _partialScore = (int)Mathf.Lerp( 0, score, _pstep );
 			scoreString = _partialScore.ToString();
 		}
 		
@@ -1156,21 +1153,17 @@ public class MyGUIScript : MonoBehaviour {
 		
 		// The high-score banner appears only for a new high score that also earned a medal.
 		if( ct > nextDelay && isHighscore && medalReceived > 0 ) {
-			float _percentage = highscoreDuration;
-			
-			float _pstep = (ct - nextDelay) / _percentage ;
+			float _pstep = (ct - nextDelay) / highscoreDuration ;
 			float rotatex = Easing.easeOutElastic(-1700, 968, _pstep);
 			highscoreGraphic.Align.OffsetX = resultwindow.PositionOnScreen.x/scale + rotatex;
 			highscoreGraphic.Align.OffsetY = resultwindow.PositionOnScreen.y/scale + 320;
 			highscoreGraphic.DrawTexture();
 			
-			nextDelay += _percentage + scoreDelay;
+			nextDelay += highscoreDuration + scoreDelay;
 		}
 		
 		if( ct > nextDelay ) {
-			float _percentage = medalProblemDuration;
-			
-			float _pstep = (ct - nextDelay) / _percentage ;
+			float _pstep = (ct - nextDelay) / medalDuration ;
 			// The array is indexed directly by the medal value, so medal 0 shows the first
 			// graphic. It has four entries, so values 0..3 are valid.
 			RotatableUIGraphic _medal = medalGraphicsOver[medalReceived ];
@@ -1180,20 +1173,18 @@ public class MyGUIScript : MonoBehaviour {
 			_medal.Angle = rotate;
 			_medal.DrawTexture();
 			
-			nextDelay += _percentage + scoreDelay;
+			nextDelay += medalDuration + scoreDelay;
 		}
 		
 		// The "level failed" graphic appears only when the level was not won.
 		if( ct > nextDelay && !levelLogic.LevelSuccess ) {
-			float _percentage = levelFailedDuration;
-			
-			float _pstep = (ct - nextDelay) / _percentage ;
+			float _pstep = (ct - nextDelay) / levelFailedDuration ;
 			float slideup = Easing.easeOutElastic(-400, 458, _pstep);
 			levelFailedGraphic.Align.OffsetX = resultwindow.PositionOnScreen.x/scale + 1100;
 			levelFailedGraphic.Align.OffsetY = resultwindow.PositionOnScreen.y/scale + slideup + 200;
 			levelFailedGraphic.DrawTexture();
 			
-			nextDelay += _percentage + scoreDelay;
+			nextDelay += levelFailedDuration + scoreDelay;
 		}
 		
 		// The buttons are drawn only after every earlier phase has started, so they cannot be
