@@ -28,7 +28,7 @@ namespace UnityEngine
 		/// <summary>A GameObject that stays out of the scene until it is instantiated.</summary>
 		public static GameObject CreatePrefab(string name)
 		{
-			GameObject go = new GameObject(name, false);
+			GameObject go = new GameObject(name);
 			go.isPrefab = true;
 			return go;
 		}
@@ -40,7 +40,7 @@ namespace UnityEngine
 		{
 			if (runner == null)
 			{
-				GameObject go = new GameObject("Engine", false);
+				GameObject go = new GameObject("Engine");
 				go.keptOnLoad = true;
 				runner = go.AddComponent<EngineRunner>();
 				runner.awoken = runner.started = true;

@@ -19,9 +19,7 @@ namespace UnityEngine
 		public string tag { get; set; }
 		public int layer { get; set; }
 
-		public GameObject(string name) : this(name, true) { }
-
-		internal GameObject(string name, bool awake)
+		public GameObject(string name)
 		{
 			this.name = name;
 			tag = "Untagged";

@@ -97,7 +97,7 @@ namespace UnityEngine
 
 		static GameObject CloneShell(GameObject source, Transform parent, Dictionary<object, object> map)
 		{
-			GameObject go = new GameObject(source.name, false);
+			GameObject go = new GameObject(source.name);
 			map[source] = go;
 			go.tag = source.tag;
 			go.layer = source.layer;

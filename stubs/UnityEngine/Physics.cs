@@ -23,8 +23,7 @@ namespace UnityEngine
 		{
 			hit = new RaycastHit();
 			float d;
-			Bounds b = bounds;
-			if (!b.IntersectRay(ray, out d)) return false;
+			if (!bounds.IntersectRay(ray, out d)) return false;
 			if (d < 0) d = 0;
 			if (d > distance) return false;
 			hit.collider = this;
