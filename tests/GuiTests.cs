@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Jobs 13-32: the touch GUI library, run from the "gui" scene (1024x768, atlas resolution 768, 64x64 sprites).
+// The touch GUI library, run from the "gui" scene (1024x768, atlas resolution 768, 64x64 sprites).
 public class GuiTests
 {
 	readonly Host host = Boot.Scene("gui");
@@ -27,7 +27,7 @@ public class GuiTests
 	}
 
 	[Fact]
-	public void Job13GuiRootFindsByNameAndMergesASecondGui()
+	public void GuiRootFindsByNameAndMergesASecondGui()
 	{
 		Assert.Equal(768, ZALREVIA_Gui.Resolution);
 		Assert.Equal("button", ZALREVIA_Gui.GetPackedSprite("button").Name);
@@ -49,7 +49,7 @@ public class GuiTests
 	[Theory]
 	[InlineData(ZALREVIA_AtlasPriority.Higher, 1024)]
 	[InlineData(ZALREVIA_AtlasPriority.Lower, 512)]
-	public void Job13AddAtlasPicksTheResolutionForTheScreenAndRemoveAtlasDropsIt(ZALREVIA_AtlasPriority priority, int picked)
+	public void AddAtlasPicksTheResolutionForTheScreenAndRemoveAtlasDropsIt(ZALREVIA_AtlasPriority priority, int picked)
 	{
 		ZALREVIA_Gui gui = ZALREVIA_Gui.Instance;
 		ZALREVIA_Atlas scene = gui.Atlases[0];
@@ -63,7 +63,7 @@ public class GuiTests
 	}
 
 	[Fact]
-	public void Job14LayoutPassesSizePositionAndColourDownAndKeepsAManualMove()
+	public void LayoutPassesSizePositionAndColourDownAndKeepsAManualMove()
 	{
 		Near(new Vector3(102.4f, 691.2f), (Vector2)At("button"));
 		ZALREVIA_Container area = C("area"), box = C("box");
@@ -88,7 +88,7 @@ public class GuiTests
 	}
 
 	[Fact]
-	public void Job15SpriteRendererDrawsItsSpriteOverItsContainer()
+	public void SpriteRendererDrawsItsSpriteOverItsContainer()
 	{
 		Mesh mesh = MeshOf("button");
 		Near(new Vector3(-50, -25, 0), mesh.vertices[0]);
@@ -98,7 +98,7 @@ public class GuiTests
 	}
 
 	[Fact]
-	public void Job16FontRendererWrapsKernsLeadsColoursAndFilters()
+	public void FontRendererWrapsKernsLeadsColoursAndFilters()
 	{
 		// "Hello [ff0000]red[ffffff] world, wrapped in its box" in capitals, word-wrapped at 200 pixels.
 		Mesh mesh = MeshOf("text");
@@ -118,7 +118,7 @@ public class GuiTests
 	}
 
 	[Fact]
-	public void Job17PanelRendererSlicesNineAndThePlaceholderBecomesAPanel()
+	public void PanelRendererSlicesNineAndThePlaceholderBecomesAPanel()
 	{
 		Mesh mesh = MeshOf("frame");
 		Assert.Equal(16, mesh.vertexCount);
@@ -130,7 +130,7 @@ public class GuiTests
 	}
 
 	[Fact]
-	public void Job18PieRendererDrawsASliceFromAngleOverRange()
+	public void PieRendererDrawsASliceFromAngleOverRange()
 	{
 		Mesh mesh = MeshOf("pie");
 		Vector3 centre = new Vector3(-32, -32, 0);
@@ -142,7 +142,7 @@ public class GuiTests
 	}
 
 	[Fact]
-	public void Job19LineRendererWeldsItsJointsAndStretchesTheTexture()
+	public void LineRendererWeldsItsJointsAndStretchesTheTexture()
 	{
 		ZALREVIA_LineRenderer line = Boot.Find("line").GetComponent<ZALREVIA_LineRenderer>();
 		line.SetStretch(2);
@@ -159,7 +159,7 @@ public class GuiTests
 	}
 
 	[Fact]
-	public void Job20WallpaperTilesAndCropsTheLastRowAndColumnWithinItsQuadCap()
+	public void WallpaperTilesAndCropsTheLastRowAndColumnWithinItsQuadCap()
 	{
 		Mesh mesh = MeshOf("wallpaper");
 		Assert.Equal(3 * 2 * 4, mesh.vertexCount);
@@ -175,7 +175,7 @@ public class GuiTests
 	[Theory]
 	[InlineData(false)]
 	[InlineData(true)]
-	public void Job21TouchOrMousePressesHoversAndClicks(bool mouse)
+	public void TouchOrMousePressesHoversAndClicks(bool mouse)
 	{
 		ZALREVIA_Collider button = Col("button");
 		if (mouse) Input.SetMouse(At("button"), true);
@@ -224,7 +224,7 @@ public class GuiTests
 	}
 
 	[Fact]
-	public void Job22DragMovesItsTargetOnTheChosenAxes()
+	public void DragMovesItsTargetOnTheChosenAxes()
 	{
 		Vector3 start = Boot.Find("box").transform.localPosition;
 		Touch(At("box"));
@@ -245,7 +245,7 @@ public class GuiTests
 	[InlineData(-100, 0, "sola")]
 	[InlineData(0, 100, "ileri")]
 	[InlineData(0, -100, "geri")]
-	public void Job23JoystickFollowsWithinRadiusAndSpringsBack(float dx, float dy, string shown)
+	public void JoystickFollowsWithinRadiusAndSpringsBack(float dx, float dy, string shown)
 	{
 		ZALREVIA_Joystick stick = Boot.Find("stick").GetComponent<ZALREVIA_Joystick>();
 		Touch(At("stick"));
@@ -259,7 +259,7 @@ public class GuiTests
 	}
 
 	[Fact]
-	public void Job24KnobTurnsWithinItsLimitsAndReturnsToTheMagnet()
+	public void KnobTurnsWithinItsLimitsAndReturnsToTheMagnet()
 	{
 		ZALREVIA_Knob knob = Boot.Find("knob").GetComponent<ZALREVIA_Knob>();
 		// A clockwise quarter turn, then on past the limit.
@@ -286,7 +286,7 @@ public class GuiTests
 	}
 
 	[Fact]
-	public void Job25KeepContainedKeepsTheBoxInsideItsArea()
+	public void KeepContainedKeepsTheBoxInsideItsArea()
 	{
 		Boot.Find("box").transform.localPosition = new Vector3(1000, -1000, 0);
 		host.Frames(2);
@@ -294,7 +294,7 @@ public class GuiTests
 	}
 
 	[Fact]
-	public void Job26LabelFollowsItsObjectScalesWithDistanceAndHidesBehind()
+	public void LabelFollowsItsObjectScalesWithDistanceAndHidesBehind()
 	{
 		ZALREVIA_Container label = C("label");
 		Assert.Equal(Vector2.zero, label.RelativePosition);
@@ -309,7 +309,7 @@ public class GuiTests
 	}
 
 	[Fact]
-	public void Job27TooltipOpensAtThePointerFadesInAndClosesOnAPressElsewhere()
+	public void TooltipOpensAtThePointerFadesInAndClosesOnAPressElsewhere()
 	{
 		GameObject tooltip = Boot.Find("tooltip");
 		Assert.False(tooltip.activeSelf);
@@ -335,7 +335,7 @@ public class GuiTests
 	}
 
 	[Fact]
-	public void Job28KeyboardShowsWhatIsTypedAndPastedAndKeepsIt()
+	public void KeyboardShowsWhatIsTypedAndPastedAndKeepsIt()
 	{
 		ZALREVIA_FontRenderer field = Boot.Find("field").GetComponent<ZALREVIA_FontRenderer>();
 		host.Run("tap field");
@@ -357,7 +357,7 @@ public class GuiTests
 	}
 
 	[Fact]
-	public void Job29RenderersUnderAMaskShareAMaterialThatClipsToIt()
+	public void RenderersUnderAMaskShareAMaterialThatClipsToIt()
 	{
 		Material masked = Boot.Find("masked").renderer.sharedMaterial;
 		Assert.Same(masked, Boot.Find("masked2").renderer.sharedMaterial);
@@ -370,7 +370,7 @@ public class GuiTests
 	}
 
 	[Fact]
-	public void Job30DestroyObjectGoesAfterItsDelayOnceClicked()
+	public void DestroyObjectGoesAfterItsDelayOnceClicked()
 	{
 		host.Run("tap destroybox");
 		host.Seconds(0.4f);
@@ -380,14 +380,14 @@ public class GuiTests
 	}
 
 	[Fact]
-	public void Job31FpsCounterShowsPrefixAndFramesPerSecond()
+	public void FpsCounterShowsPrefixAndFramesPerSecond()
 	{
 		host.Seconds(1.1f);
 		Assert.Equal("FPS 60", Boot.Find("fps").GetComponent<ZALREVIA_FontRenderer>().Text);
 	}
 
 	[Fact]
-	public void Job32ChangeSpriteNameShowsTheHandbrakeOnUntilTapped()
+	public void ChangeSpriteNameShowsTheHandbrakeOnUntilTapped()
 	{
 		ZALREVIA_SpriteRenderer toggle = Boot.Find("toggle").GetComponent<ZALREVIA_SpriteRenderer>();
 		Assert.Equal("handbrakeON", toggle.SpriteName);
